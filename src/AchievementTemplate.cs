@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AchievementTemplate {
+		public string id;
+		public float progress;
+}

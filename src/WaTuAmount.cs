@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class WaTuAmount : MonoSingleton<WaTuAmount> {
+	public float m_amount;
+	public string m_moveDistanceKeyStr = "WaTuAmount";
+	
+	// Use this for initialization
+	void Start () {
+		base.Start ();
+	}
+	
+	void Awake()
+	{
+		base.Awake ();
+		DontDestroyOnLoad (this);
+		m_amount = EncryptPref.GetFloat(m_moveDistanceKeyStr,0f);
+	}
+
+	public float GetAmount ()
+	{
+		return m_amount;
+	}
+
+	/// <summary>
+	/// Saves the current m_amount; callers update the field first.
+	/// </summary>
+	public void SetAmount ()
+	{
+		EncryptPref.SaveFloat(m_moveDistanceKeyStr,m_amount);
+	}
+}
