@@ -32,7 +32,7 @@ public class GameUI : UI_PanelSingleton<GameUI>
     /// </summary>
     public override void InitEN()
     {
-        if (GameConfig.m_gameLanguage == ELanguage.English)
+        if (GameConfig.m_gameLanguage == GameLanguage.EN)
         {
             MonoSingleton<GameUI_Finish>.instance.InitEN();
             MonoSingleton<GameUI_MainUI>.instance.InitEN();

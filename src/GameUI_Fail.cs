@@ -63,14 +63,14 @@ public class GameUI_Fail : MonoSingleton<GameUI_Fail>
     }
     /// <summary>
     /// Briefly activates the panel so the button transforms can be edited; they sit 200 and 100
-    /// units in from the right edge of a board m_boardWidth wide.
+    /// units in from the right edge of a board m_backgroundWidth wide.
     /// </summary>
     public void SetBtnPos()
     {      
         m_failMgr.SetActive(true);
-        m_share.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_share.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             - 200, m_share.transform.localPosition.y, m_share.transform.localPosition.z);
-        m_comment.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_comment.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             - 100, m_comment.transform.localPosition.y, m_comment.transform.localPosition.z);      
         m_failMgr.SetActive(false);
     }
@@ -100,9 +100,8 @@ public class GameUI_Fail : MonoSingleton<GameUI_Fail>
         Time.timeScale = 1;
         MonoSingleton<NGUI_Sound>.instance.PlaySound(SoundEnum.Button);
         
-        // Middle mode reloads by build index, Trial by name from the trial scene list; in any
-        // other mode no level is loaded.
-        if (GameConfig.m_gameMode == EGameMode.Middle)
+        // Normal mode reloads by build index, Trial by name from the trial scene list.
+        if (GameConfig.m_gameMode == EGameMode.Normal)
         {
             GameScene.LoadLevel(GameConfig.m_currentIndex);
         }

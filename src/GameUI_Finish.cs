@@ -78,7 +78,7 @@ public class GameUI_Finish : MonoSingleton<GameUI_Finish>
         MonoSingleton<SceneTime>.instance.Reset();
         MonoSingleton<NGUI_Sound>.instance.PlaySound(SoundEnum.Button);
 
-        if (Mode.m_currentMode == EMode.Middle) {
+        if (Mode.m_currentMode == EMode.Normal) {
             // The task page index wraps around: 8 entries in Middle mode and 4 in Mini and Huge,
             // so after Middle index 7 it goes back to 0.
             TaskButton.m_currentMiddleIndex = (TaskButton.m_currentMiddleIndex + 1) % 8;
@@ -134,7 +134,7 @@ public class GameUI_Finish : MonoSingleton<GameUI_Finish>
 	/// </summary>
 	public void ShowFinish (bool pos1,bool pos2,bool pos3,bool pos4,bool pos5,int goldNum,int starNum) {
         //星星数量
-        if (Mode.m_currentMode == EMode.Middle) {
+        if (Mode.m_currentMode == EMode.Normal) {
             MonoSingleton<GameStars>.instance.SetMiddleSceneStars(GameConfig.m_currentIndex,starNum);
         }
         if (Mode.m_currentMode == EMode.Mini) {
@@ -363,26 +363,26 @@ public class GameUI_Finish : MonoSingleton<GameUI_Finish>
     }   
     /// <summary>
     /// Left buttons are placed from the board's left edge and share and comment from its right
-    /// edge, so they follow m_boardWidth.
+    /// edge, so they follow m_backgroundWidth.
     /// </summary>
     public void SetBtnPos()
     {
-        m_finishOK.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_finishOK.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             + 200 - 40, m_finishOK.transform.localPosition.y, m_finishOK.transform.localPosition.z);
-        m_finishAgain.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_finishAgain.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             + 400 - 40, m_finishAgain.transform.localPosition.y, m_finishAgain.transform.localPosition.z);
-        m_finishNext.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_finishNext.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             + 400 + 160, m_finishNext.transform.localPosition.y, m_finishNext.transform.localPosition.z);
-        m_share.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_share.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             - 200, m_share.transform.localPosition.y, m_share.transform.localPosition.z);
-        m_comment.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_boardWidth / 2
+        m_comment.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_backgroundWidth / 2
             - 100, m_comment.transform.localPosition.y, m_comment.transform.localPosition.z);
         SetFinishNext();
     }
     public void SetFinishNext()
     {
         TaskButton.CheckIsShow();
-        if (Mode.m_currentMode == EMode.Middle)
+        if (Mode.m_currentMode == EMode.Normal)
         {
             // Next is hidden on index 15, the last level, or when the next level's task entry is
             // "1"; the array read happens only if the index check fails.

@@ -93,18 +93,18 @@ public class GameUI_Help : MonoSingleton<GameUI_Help> {
     public void SetReturnPos() {
         // Pins the button's left edge 40 units inside the left edge of the board. The button's
         // centre is offset by half its sprite width.
-        m_return.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_return.GetComponentInChildren<UISprite>().width / 2f) + 40, -343, 0);
+        m_return.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_return.GetComponentInChildren<UISprite>().width / 2f) + 40, -343, 0);
     }
 
     public void SetBgWidth() {
-        m_bg.GetComponent<UISprite>().width = (int)MonoSingleton<GameUI>.instance.m_boardWidth;
+        m_bg.GetComponent<UISprite>().width = (int)MonoSingleton<GameUI>.instance.m_backgroundWidth;
     }
 
     public void SetScrollWidth() {
-        m_grid.GetComponent<UIGrid>().cellWidth = (int)MonoSingleton<GameUI>.instance.m_boardWidth;
+        m_grid.GetComponent<UIGrid>().cellWidth = (int)MonoSingleton<GameUI>.instance.m_backgroundWidth;
         // The clip region is one board wide, so exactly one page shows at a time. The height of
         // 768 matches the fixed height used for the background collider.
-        m_helpItem.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, MonoSingleton<GameUI>.instance.m_boardWidth, 768);
+        m_helpItem.GetComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, MonoSingleton<GameUI>.instance.m_backgroundWidth, 768);
     }
 
     public void SetBgBoxCollider() {
@@ -146,8 +146,8 @@ public class GameUI_Help : MonoSingleton<GameUI_Help> {
         // Invoke would otherwise stall.
         Time.timeScale = 1;
         Hide();
-        if (GameConfig.m_gameMode == EGameMode.New) {
-            // In New mode, the first close of help leads to the task board. Later closes return
+        if (GameConfig.m_gameMode == EGameMode.Normal) {
+            // In Normal mode, the first close of help leads to the task board. Later closes return
             // straight to the main UI.
             if (MonoSingleton<HelpOnce>.instance.GetShow() == 1) {
                 MonoSingleton<HelpOnce>.instance.SetShow(0);

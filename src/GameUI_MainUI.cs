@@ -141,8 +141,8 @@ public class GameUI_MainUI : MonoSingleton<GameUI_MainUI> {
     }
 
     public void SetTaskPromptPos() {
-        m_taskPrompt.GetComponent<TweenPosition>().from = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_pause.GetComponentInChildren<UISprite>().width / 2f) + 90, 300, 0);
-        m_taskPrompt.GetComponent<TweenPosition>().to = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_pause.GetComponentInChildren<UISprite>().width / 2f) + 90, 220, 0);
+        m_taskPrompt.GetComponent<TweenPosition>().from = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_pause.GetComponentInChildren<UISprite>().width / 2f) + 90, 300, 0);
+        m_taskPrompt.GetComponent<TweenPosition>().to = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_pause.GetComponentInChildren<UISprite>().width / 2f) + 90, 220, 0);
         m_taskPrompt.SetActive(false);
 
     }
@@ -181,34 +181,34 @@ public class GameUI_MainUI : MonoSingleton<GameUI_MainUI> {
 
     public void SetPausePos() {
         // Pins the button's left edge 20 units inside the left board edge, at the top row (y 343).
-        m_pause.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_pause.GetComponentInChildren<UISprite>().width / 2f) + 20, 343, 0);
+        m_pause.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_pause.GetComponentInChildren<UISprite>().width / 2f) + 20, 343, 0);
         m_pause.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().MakePixelPerfect();
     }
 
     public void SetTaskBtnPos() {
-        m_taskBtn.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_taskBtn.GetComponentInChildren<UISprite>().width / 2f) + 17, 240, 0);
+        m_taskBtn.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_taskBtn.GetComponentInChildren<UISprite>().width / 2f) + 17, 240, 0);
         m_taskBtn.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().MakePixelPerfect();
     }
 
     public void SetIimePos() {
         // Anchored 150 units in from the right board edge. Unlike the buttons, its own width is
         // not used.
-        m_timeMgr.transform.localPosition = new Vector3((MonoSingleton<GameUI>.instance.m_boardWidth / 2) - 150, 350, 0);
+        m_timeMgr.transform.localPosition = new Vector3((MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) - 150, 350, 0);
         m_timeIcon.GetComponent<UISprite>().MakePixelPerfect();
     }
 
     public void SetCameraSwitchPos() {
-        m_cameraSwitch.transform.localPosition = new Vector3((MonoSingleton<GameUI>.instance.m_boardWidth / 2) - (m_cameraSwitch.GetComponentInChildren<UISprite>().width / 2f) - 20, 270, 0);
+        m_cameraSwitch.transform.localPosition = new Vector3((MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) - (m_cameraSwitch.GetComponentInChildren<UISprite>().width / 2f) - 20, 270, 0);
         m_cameraSwitch.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().MakePixelPerfect();
     }
 
     public void SetHelpBtnPos() {
-        m_helpBtn.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_helpBtn.GetComponentInChildren<UISprite>().width / 2f) + 17, 145, 0);
+        m_helpBtn.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_helpBtn.GetComponentInChildren<UISprite>().width / 2f) + 17, 145, 0);
         m_helpBtn.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().MakePixelPerfect();
     }
 
     public void SetModeBtnPos() {
-        m_modeBtn.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_boardWidth / 2) + (m_modeBtn.GetComponentInChildren<UISprite>().width / 2f) + 17, -100, 0);
+        m_modeBtn.transform.localPosition = new Vector3((-MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) + (m_modeBtn.GetComponentInChildren<UISprite>().width / 2f) + 17, -100, 0);
         m_modeBtn.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().MakePixelPerfect();
     }
 

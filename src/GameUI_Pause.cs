@@ -38,9 +38,9 @@ public class GameUI_Pause : MonoSingleton<GameUI_Pause> {
         MonoSingleton<SceneTime>.instance.Reset();
         MonoSingleton<NGUI_Sound>.instance.PlaySound(SoundEnum.Button);
         if (GameConfig.m_gameMode == EGameMode.Trial) {
-            // Trial levels are looked up by scene name; New levels are loaded by index.
+            // Trial levels are looked up by scene name; Normal levels are loaded by index.
             GameScene.LoadLevel(Mode.m_trialSceneName[GameConfig.m_currentIndex]);
-        } else if (GameConfig.m_gameMode == EGameMode.New) {
+        } else if (GameConfig.m_gameMode == EGameMode.Normal) {
             GameScene.LoadLevel(GameConfig.m_currentIndex);
         }
 

@@ -47,9 +47,9 @@ public class GameUI_Prestige : MonoSingleton<GameUI_Prestige> {
     public void SetPrestigePage() {
         m_prestigeMgr.SetActive(true);
         MonoSingleton<GameUI>.instance.m_background.SetActive(false);
-        m_prestigeBackground.GetComponent<UISprite>().width = (int)MonoSingleton<GameUI>.instance.m_boardWidth;
-        m_prestigeSeal.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_boardWidth / 4, 0, 0);
-        m_prestigeScore.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_boardWidth / 4, 0, 0);
+        m_prestigeBackground.GetComponent<UISprite>().width = (int)MonoSingleton<GameUI>.instance.m_backgroundWidth;
+        m_prestigeSeal.transform.localPosition = new Vector3(-MonoSingleton<GameUI>.instance.m_backgroundWidth / 4, 0, 0);
+        m_prestigeScore.transform.localPosition = new Vector3(MonoSingleton<GameUI>.instance.m_backgroundWidth / 4, 0, 0);
 
         m_prestigeMgr.SetActive(false);
     }

@@ -185,7 +185,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
         // BuyClick.
         MonoSingleton<GoldShop>.instance.m_isFromGold = true;
         MonoSingleton<GoldShop>.instance.InitAndShow();
-        NGUITools.EnableButtons(MonoSingleton<NGUI_Garage>.instance.m_mgr, false);
+        NGUITools.EnableButtons(MonoSingleton<NGUI_Task>.instance.m_mgr, false);
     }
 
    /// <summary>

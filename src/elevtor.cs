@@ -24,7 +24,7 @@ public class elevtor : MonoBehaviour {
 
     void ResumeElevtor()
     {
-        if ( runAudio && runAudio.isPlaying )
+        if ( runAudio && !runAudio.isPlaying )
         {
             runAudio.Play();
         }

@@ -68,7 +68,7 @@ namespace uPhysics.Collision
                 delta.Normalize();
                 // The normal points from the segment toward the sphere centre. Contacts lie along
                 // it, scaled by each radius.
-                return new ContactData(delta * -ra, delta * rb, delta);
+                return new ContactData(delta * -ra, pointOnSegment - capsule.center + delta * rb, delta);
             }
             return null;
         }
@@ -91,7 +91,7 @@ namespace uPhysics.Collision
                 var pointOnSegment = Math.uPMath.ClosestPoint_PointSegment(hitPos, endc);
 
                 var tempdelta = (hitPos - pointOnSegment).normalized;
-                return new ContactData(tempdelta * -sphere.radius, tempdelta * capsule.radius, tempdelta);
+                return new ContactData(tempdelta * -sphere.radius, pointOnSegment - capsule.center + tempdelta * capsule.radius, tempdelta);
             }
 
             return null;

@@ -1,0 +1,153 @@
+using UnityEngine;
+
+namespace Play
+{
+    /// <summary>
+    /// Small helpers for the scene builders: they create objects and components as a Unity scene
+    /// file holds them. A scene is built under switched-off roots, its fields are wired, then
+    /// Wake switches the roots on, so every Awake sees its fields set, as at a scene load.
+    /// </summary>
+    public static class SceneKit
+    {
+        /// <summary>
+        /// A root object, switched off while it is built.
+        /// </summary>
+        public static GameObject Root(string name)
+        {
+            GameObject go = new GameObject(name);
+            go.SetActive(false);
+            return go;
+        }
+
+        /// <summary>
+        /// Switches built roots on in order: their Awakes run in that order, depth first.
+        /// </summary>
+        public static void Wake(params GameObject[] roots)
+        {
+            foreach (GameObject root in roots)
+            {
+                root.SetActive(true);
+            }
+        }
+
+        public static GameObject Child(GameObject parent, string name, float x = 0f, float y = 0f)
+        {
+            GameObject go = new GameObject(name);
+            go.transform.parent = parent.transform;
+            go.transform.localPosition = new Vector3(x, y, 0f);
+            go.transform.localRotation = Quaternion.identity;
+            go.transform.localScale = Vector3.one;
+            go.layer = parent.layer;
+            return go;
+        }
+
+        /// <summary>
+        /// Switched off in the scene (a prefab template, a closed prompt, a hidden board).
+        /// </summary>
+        public static GameObject Off(GameObject go)
+        {
+            go.SetActive(false);
+            return go;
+        }
+
+        public static UISprite Sprite(GameObject go, int width, int height, string spriteName = "")
+        {
+            UISprite sprite = go.AddComponent<UISprite>();
+            sprite.width = width;
+            sprite.height = height;
+            sprite.spriteName = spriteName;
+            return sprite;
+        }
+
+        public static UILabel Label(GameObject go, string text = "")
+        {
+            UILabel label = go.AddComponent<UILabel>();
+            label.text = text;
+            return label;
+        }
+
+        /// <summary>
+        /// An NGUI image button: a collider the UI camera clicks, a UIButton whose tweenTarget is
+        /// the button's own sprite.
+        /// </summary>
+        public static GameObject Button(GameObject parent, string name, float x, float y, int width, int height)
+        {
+            GameObject go = Child(parent, name, x, y);
+            Sprite(go, width, height);
+            go.AddComponent<BoxCollider>().size = new Vector3(width, height, 0f);
+            go.AddComponent<UIButton>().tweenTarget = go;
+            return go;
+        }
+
+        /// <summary>
+        /// A UIPlayTween that plays the object's own tweens.
+        /// </summary>
+        public static UIPlayTween PlayTween(GameObject go)
+        {
+            UIPlayTween play = go.AddComponent<UIPlayTween>();
+            play.tweenTarget = go;
+            return play;
+        }
+
+        // The tweens below are switched off in the scene: only a UIPlayTween plays them.
+
+        public static TweenPosition Move(GameObject go, Vector3 from, Vector3 to, float duration)
+        {
+            TweenPosition tween = go.AddComponent<TweenPosition>();
+            tween.from = from;
+            tween.to = to;
+            tween.duration = duration;
+            tween.enabled = false;
+            return tween;
+        }
+
+        public static TweenAlpha Fade(GameObject go, float from, float to, float duration)
+        {
+            TweenAlpha tween = go.AddComponent<TweenAlpha>();
+            tween.from = from;
+            tween.to = to;
+            tween.duration = duration;
+            tween.enabled = false;
+            return tween;
+        }
+
+        public static TweenScale Scale(GameObject go, Vector3 from, Vector3 to, float duration)
+        {
+            TweenScale tween = go.AddComponent<TweenScale>();
+            tween.from = from;
+            tween.to = to;
+            tween.duration = duration;
+            tween.enabled = false;
+            return tween;
+        }
+
+        public static TweenRotation Turn(GameObject go, Vector3 from, Vector3 to, float duration)
+        {
+            TweenRotation tween = go.AddComponent<TweenRotation>();
+            tween.from = from;
+            tween.to = to;
+            tween.duration = duration;
+            tween.enabled = false;
+            return tween;
+        }
+
+        /// <summary>
+        /// A scroll view: the UIPanel's clip area (centre x, y and size) stays put while the
+        /// view's object moves.
+        /// </summary>
+        public static UIScrollView ScrollView(GameObject go, float clipX, float clipY, float width, float height)
+        {
+            go.AddComponent<UIPanel>().baseClipRegion = new Vector4(clipX, clipY, width, height);
+            return go.AddComponent<UIScrollView>();
+        }
+
+        public static UIGrid Grid(GameObject go, UIGrid.Arrangement arrangement, float cellWidth, float cellHeight)
+        {
+            UIGrid grid = go.AddComponent<UIGrid>();
+            grid.arrangement = arrangement;
+            grid.cellWidth = cellWidth;
+            grid.cellHeight = cellHeight;
+            return grid;
+        }
+    }
+}

@@ -1,0 +1,219 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+namespace uPhysics.Convex
+{
+	/// <summary>
+	/// Collision mesh data: vertices local to the collider and triangles (three indices each).
+	/// </summary>
+	[Serializable]
+	public class uPCollisionMesh
+	{
+		[SerializeField]
+		private Vector3[] _vertices;
+
+		[SerializeField]
+		private int[] _triangles;
+
+		private uPCollisionMesh(Vector3[] vertices, int[] triangles)
+		{
+			_vertices = vertices;
+			_triangles = triangles;
+		}
+
+		public Vector3[] vertices
+		{
+			get { return _vertices; }
+		}
+
+		public int[] triangles
+		{
+			get { return _triangles; }
+		}
+
+		/// <summary>
+		/// Copies the mesh's vertices and triangles.
+		/// </summary>
+		public static uPCollisionMesh Create(Mesh mesh)
+		{
+			Vector3[] vertices = mesh.vertices;
+			int[] triangles = mesh.triangles;
+			return new uPCollisionMesh(vertices != null ? (Vector3[])vertices.Clone() : new Vector3[0],
+				triangles != null ? (int[])triangles.Clone() : new int[0]);
+		}
+
+		/// <summary>
+		/// A new mesh that is the convex hull of these vertices: only the hull's corners, with
+		/// outward-wound triangles (incremental hull). Flat or smaller point sets have no volume,
+		/// so they keep their distinct points and get no triangles.
+		/// </summary>
+		public uPCollisionMesh ComputeConvexHull()
+		{
+			Vector3[] p = _vertices;
+			float size = 0f;
+			foreach (Vector3 v in p)
+			{
+				size = Mathf.Max(size, Mathf.Max(Mathf.Abs(v.x), Mathf.Max(Mathf.Abs(v.y), Mathf.Abs(v.z))));
+			}
+			float eps = 1e-5f * Mathf.Max(size, 1e-3f);
+
+			int[] start = StartTetrahedron(p, eps);
+			if (start == null)
+			{
+				return new uPCollisionMesh(Distinct(p, eps), new int[0]);
+			}
+
+			List<int[]> faces = new List<int[]>();
+			for (int i = 0; i < 4; i++)
+			{
+				int a = start[i], b = start[(i + 1) % 4], c = start[(i + 2) % 4], d = start[(i + 3) % 4];
+				// Wound so that the fourth vertex is behind the face.
+				faces.Add(Distance(p, new int[] { a, b, c }, p[d]) > 0f ? new int[] { a, c, b } : new int[] { a, b, c });
+			}
+
+			for (int i = 0; i < p.Length; i++)
+			{
+				List<int[]> visible = new List<int[]>();
+				foreach (int[] f in faces)
+				{
+					if (Distance(p, f, p[i]) > eps)
+					{
+						visible.Add(f);
+					}
+				}
+				if (visible.Count == 0)
+				{
+					continue;
+				}
+				// The horizon is every edge of a visible face whose reverse is not on a visible face.
+				HashSet<long> edges = new HashSet<long>();
+				foreach (int[] f in visible)
+				{
+					for (int e = 0; e < 3; e++)
+					{
+						edges.Add(Edge(f[e], f[(e + 1) % 3]));
+					}
+				}
+				foreach (int[] f in visible)
+				{
+					faces.Remove(f);
+				}
+				foreach (int[] f in visible)
+				{
+					for (int e = 0; e < 3; e++)
+					{
+						if (!edges.Contains(Edge(f[(e + 1) % 3], f[e])))
+						{
+							faces.Add(new int[] { f[e], f[(e + 1) % 3], i });
+						}
+					}
+				}
+			}
+
+			// Keep only the corners the faces use, renumbered.
+			Dictionary<int, int> index = new Dictionary<int, int>();
+			List<Vector3> vertices = new List<Vector3>();
+			int[] triangles = new int[faces.Count * 3];
+			for (int f = 0; f < faces.Count; f++)
+			{
+				for (int k = 0; k < 3; k++)
+				{
+					int old = faces[f][k];
+					int now;
+					if (!index.TryGetValue(old, out now))
+					{
+						now = vertices.Count;
+						index.Add(old, now);
+						vertices.Add(p[old]);
+					}
+					triangles[f * 3 + k] = now;
+				}
+			}
+			return new uPCollisionMesh(vertices.ToArray(), triangles);
+		}
+
+		static long Edge(int a, int b)
+		{
+			return ((long)a << 32) | (uint)b;
+		}
+
+		/// <summary>
+		/// Signed distance of q above the plane of face f (positive on the outer side).
+		/// </summary>
+		static float Distance(Vector3[] p, int[] f, Vector3 q)
+		{
+			Vector3 n = Vector3.Cross(p[f[1]] - p[f[0]], p[f[2]] - p[f[0]]);
+			float m = n.magnitude;
+			return m > 0f ? Vector3.Dot(n, q - p[f[0]]) / m : 0f;
+		}
+
+		/// <summary>
+		/// Four points spanning a volume: the first point, the farthest from it, the farthest from
+		/// their line and the farthest from their plane. Null when the points are flat.
+		/// </summary>
+		static int[] StartTetrahedron(Vector3[] p, float eps)
+		{
+			if (p.Length < 4)
+			{
+				return null;
+			}
+			int i1 = 0, i2 = 0, i3 = 0;
+			float best = 0f;
+			for (int i = 0; i < p.Length; i++)
+			{
+				float d = (p[i] - p[0]).magnitude;
+				if (d > best) { best = d; i1 = i; }
+			}
+			if (best <= eps)
+			{
+				return null;
+			}
+			Vector3 line = (p[i1] - p[0]) / best;
+			best = 0f;
+			for (int i = 0; i < p.Length; i++)
+			{
+				float d = Vector3.Cross(p[i] - p[0], line).magnitude;
+				if (d > best) { best = d; i2 = i; }
+			}
+			if (best <= eps)
+			{
+				return null;
+			}
+			int[] face = new int[] { 0, i1, i2 };
+			best = 0f;
+			for (int i = 0; i < p.Length; i++)
+			{
+				float d = Mathf.Abs(Distance(p, face, p[i]));
+				if (d > best) { best = d; i3 = i; }
+			}
+			if (best <= eps)
+			{
+				return null;
+			}
+			return new int[] { 0, i1, i2, i3 };
+		}
+
+		static Vector3[] Distinct(Vector3[] p, float eps)
+		{
+			List<Vector3> result = new List<Vector3>();
+			foreach (Vector3 v in p)
+			{
+				bool seen = false;
+				foreach (Vector3 w in result)
+				{
+					if ((v - w).sqrMagnitude <= eps * eps)
+					{
+						seen = true;
+						break;
+					}
+				}
+				if (!seen)
+				{
+					result.Add(v);
+				}
+			}
+			return result.ToArray();
+		}
+	}
+}

@@ -1,0 +1,21 @@
+// Stand-in for NGUI: TweenAlpha, tweens the alpha of the object's widget (or else its panel) from `from` to `to`.
+using UnityEngine;
+
+public class TweenAlpha : UITweener
+{
+    public float from = 1f;
+    public float to = 1f;
+
+    protected override void OnUpdate(float factor)
+    {
+        float value = Mathf.Lerp(from, to, factor);
+        UIWidget widget = GetComponent<UIWidget>();
+        if (widget != null)
+        {
+            widget.alpha = value;
+            return;
+        }
+        UIPanel panel = GetComponent<UIPanel>();
+        if (panel != null) panel.alpha = value;
+    }
+}

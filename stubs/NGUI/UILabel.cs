@@ -1,0 +1,13 @@
+// Stand-in for NGUI: UILabel, a text widget; keeps its text.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+    [SerializeField] string mText = "";
+
+    public string text
+    {
+        get { return mText; }
+        set { mText = value; }
+    }
+}

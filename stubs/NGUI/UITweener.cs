@@ -1,0 +1,82 @@
+// Stand-in for NGUI: UITweener, the base of the tweens; plays from 0 to 1 (or back) over duration after delay, on unscaled time.
+using UnityEngine;
+
+public abstract class UITweener : MonoBehaviour
+{
+    public float delay = 0f;
+    public float duration = 1f;
+
+    bool mStarted = false;
+    bool mForward = true;
+    float mClock = 0f;
+    float mFactor = 0f;
+
+    // Like NGUI's RealTime: the tween runs while Time.timeScale is 0 (pause and fail screens).
+    protected virtual void Start()
+    {
+        Update();
+    }
+
+    protected void Update()
+    {
+        float delta = Time.unscaledDeltaTime;
+        if (!mStarted)
+        {
+            mStarted = true;
+            mClock = 0f;
+        }
+        else
+        {
+            mClock += delta;
+        }
+        if (mClock < delay) return;
+
+        float amountPerDelta = (duration > 0f) ? 1f / duration : 1000f;
+        mFactor += (mForward ? amountPerDelta : -amountPerDelta) * delta;
+
+        if (duration == 0f || mFactor > 1f || mFactor < 0f)
+        {
+            mFactor = Mathf.Clamp01(mFactor);
+            Sample(mFactor);
+            if (duration == 0f || (mFactor == 1f && mForward) || (mFactor == 0f && !mForward))
+            {
+                // Done: switched off until played again, and the delay counts again then.
+                enabled = false;
+                mStarted = false;
+            }
+        }
+        else
+        {
+            Sample(mFactor);
+        }
+    }
+
+    protected void OnDisable()
+    {
+        mStarted = false;
+    }
+
+    void Sample(float factor)
+    {
+        OnUpdate(Mathf.Clamp01(factor));
+    }
+
+    // Plays towards `to` (forward) or back towards `from`, from where the tween stands now.
+    public void Play(bool forward)
+    {
+        mForward = forward;
+        enabled = true;
+        Update();
+    }
+
+    // Puts the tween back at the start of its current direction and samples it there.
+    public void ResetToBeginning()
+    {
+        mStarted = false;
+        mFactor = mForward ? 0f : 1f;
+        Sample(mFactor);
+    }
+
+    // factor runs 0 (from) .. 1 (to).
+    protected abstract void OnUpdate(float factor);
+}

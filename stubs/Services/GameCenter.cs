@@ -1,0 +1,49 @@
+// Stand-in for the iOS Game Center bridge (leaderboards, achievements): scores and achievement progress are logged, nothing is sent.
+using UnityEngine;
+
+public class GameCenter : MonoBehaviour
+{
+    private static GameCenter _instance;
+
+    public static GameCenter instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                GameObject gObj = new GameObject("GameCenter");
+                _instance = gObj.AddComponent<GameCenter>();
+            }
+            return _instance;
+        }
+    }
+
+    private void Awake()
+    {
+        _instance = this;
+        DontDestroyOnLoad(this);
+    }
+
+    public void reportScore(int score, GameCenterScore board)
+    {
+        Debug.Log("GameCenter score " + board + " " + score);
+    }
+
+    // The achievement is complete.
+    public void submitAchievement(EPrestige prestige)
+    {
+        Debug.Log("GameCenter achievement " + prestige + " 100%");
+    }
+
+    // Progress current of target, reported as min(current / target, 1) x 100 percent.
+    public void submitAchievement(float current, float target, EPrestige prestige)
+    {
+        float percent = (target > 0f) ? Mathf.Min(current / target, 1f) * 100f : 100f;
+        Debug.Log("GameCenter achievement " + prestige + " " + percent + "%");
+    }
+
+    public void showLeaderBoard()
+    {
+        Debug.Log("GameCenter leaderboard: no Game Center here");
+    }
+}

@@ -1,0 +1,40 @@
+// Stand-in for the Unity engine: AudioSource, playback state kept as set (no sound output).
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        [SerializeField] AudioClip m_Clip;
+        [SerializeField] bool m_Loop;
+        [SerializeField] float m_Volume = 1f;
+        [SerializeField] float m_Pitch = 1f;
+
+        public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
+
+        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
+
+        public float volume { get { return m_Volume; } set { m_Volume = value; } }
+
+        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
+
+        public bool isPlaying { get; private set; }
+
+        // Not Unity: the clip last started by Play or PlayOneShot, for the host to check.
+        public AudioClip lastClip { get; private set; }
+
+        public void Play()
+        {
+            isPlaying = true;
+            lastClip = m_Clip;
+        }
+
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        {
+            isPlaying = true;
+            lastClip = clip;
+        }
+
+        public void Pause() { isPlaying = false; }
+
+        public void Stop() { isPlaying = false; }
+    }
+}

@@ -1,0 +1,25 @@
+// Stand-in for the Unity engine: Camera (the main camera and its field of view).
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        [SerializeField] float m_FieldOfView = 60f;
+
+        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
+
+        // The first enabled camera on an active object tagged "MainCamera".
+        public static Camera main
+        {
+            get
+            {
+                foreach (GameObject go in EngineHost.s_objects)
+                {
+                    if (go.tag != "MainCamera" || !go.activeInHierarchy) continue;
+                    foreach (Component c in go.m_components)
+                        if (c is Camera && ((Camera)c).enabled) return (Camera)c;
+                }
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for the Unity engine: Collider, the base of physics shapes.
+namespace UnityEngine
+{
+    public class Collider : Component
+    {
+        [SerializeField] bool m_Enabled = true;
+        [SerializeField] bool m_IsTrigger;
+
+        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+
+        public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
+
+        // The Rigidbody on this object or the nearest parent.
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; (object)t != null; t = t.parent)
+                {
+                    Rigidbody body = t.gameObject.GetComponent<Rigidbody>();
+                    if ((object)body != null) return body;
+                }
+                return null;
+            }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the Unity engine: MeshFilter, holds an object's mesh.
+namespace UnityEngine
+{
+    public class MeshFilter : Component
+    {
+        [SerializeField] Mesh m_Mesh;
+
+        public Mesh sharedMesh { get { return m_Mesh; } set { m_Mesh = value; } }
+
+        public Mesh mesh { get { return m_Mesh; } set { m_Mesh = value; } }
+    }
+}
