@@ -26,12 +26,16 @@ namespace Play
             BuildCover(uiRoot, models);
             BuildGarage(uiRoot, camera3D);
             BuildPrestige(uiRoot);
-            BuildGoldShop(uiRoot);
+            GameObject goldShop = BuildGoldShop(uiRoot);
 
             GameObject quality = SceneKit.Root("XQQualitySetting");
             quality.AddComponent<XQQualitySetting>();
 
             SceneKit.Wake(camera3D, models, uiRoot, quality);
+            // The gold shop wakes with the scene, so MonoSingleton<GoldShop>.instance finds it
+            // (FindObjectOfType sees active objects only), and is closed before the first frame;
+            // it starts when a gold button first shows it.
+            goldShop.SetActive(false);
         }
 
         static void BuildCover(GameObject uiRoot, GameObject models)
@@ -379,11 +383,11 @@ namespace Play
         /// <summary>
         /// The gold shop panel (also part of the level scenes' UI): the balance, the six gold
         /// packs (AGoldShopButton finds its Title, Mark, Mark/Money and Sale children) and the
-        /// back button. The scene holds it switched off until a shop button shows it.
+        /// back button. Built active: the caller closes it once the scene is awake.
         /// </summary>
         public static GameObject BuildGoldShop(GameObject uiRoot)
         {
-            GameObject go = SceneKit.Off(SceneKit.Child(uiRoot, "GoldShop"));
+            GameObject go = SceneKit.Child(uiRoot, "GoldShop");
             GoldShop shop = go.AddComponent<GoldShop>();
 
             GameObject background = SceneKit.Child(go, "Background");
@@ -401,7 +405,8 @@ namespace Play
             shop.m_mgr = packs;
             for (int i = 0; i < GoldPrice.m_GoldPrice.Length; i++)
             {
-                // Four packs to a row; 4 and 5 hide themselves at Awake.
+                // Four packs to a row; 4 and 5 hide themselves at Awake, which reads m_iIndex, so
+                // the pack is switched on only once it is set.
                 GameObject pack = SceneKit.Button(packs, "Pack" + i, -390f + 260f * (i % 4), 20f - 280f * (i / 4), 240, 260);
                 SceneKit.Sprite(SceneKit.Child(pack, "Title", 0f, 80f), 180, 50);
                 GameObject mark = SceneKit.Child(pack, "Mark");
@@ -411,7 +416,8 @@ namespace Play
                 {
                     SceneKit.Sprite(SceneKit.Child(pack, "Sale", 90f, 110f), 70, 70);
                 }
-                pack.AddComponent<AGoldShopButton>().m_iIndex = i;
+                SceneKit.Off(pack).AddComponent<AGoldShopButton>().m_iIndex = i;
+                pack.SetActive(true);
             }
 
             shop.m_backBtn = SceneKit.Button(go, "Back", -498f, -310f, 120, 80);

@@ -50,11 +50,11 @@ public class AITrunkCarriage : MonoBehaviour {
 			soil_1.gameObject.SetActive ( true );
 			soil_2.gameObject.SetActive ( false );
 			soil_3.gameObject.SetActive ( false );
-		}else if ( soil > maxLoadingCapacity * 0.2f && soil < maxLoadingCapacity * 0.7f ){
+		}else if ( soil >= maxLoadingCapacity * 0.2f && soil < maxLoadingCapacity * 0.7f ){
 			soil_1.gameObject.SetActive ( false );
 			soil_2.gameObject.SetActive ( true );
 			soil_3.gameObject.SetActive ( false );
-		}else if ( soil > maxLoadingCapacity * 0.7f ){
+		}else if ( soil >= maxLoadingCapacity * 0.7f ){
 			soil_1.gameObject.SetActive ( false );
 			soil_2.gameObject.SetActive ( false );
 			soil_3.gameObject.SetActive ( true );

@@ -1,4 +1,4 @@
-// Stand-in for the Anti-Cheat Toolkit (CodeStage): ObscuredInt, an int kept XOR-ed in memory beside a decoy copy; a decoy edited by a memory scanner is reported through onCheatingDetected.
+// Stand-in for the Anti-Cheat Toolkit (CodeStage): ObscuredInt, an int kept XOR-ed in memory beside a decoy; a changed decoy calls onCheatingDetected.
 using System;
 
 namespace CodeStage.AntiCheat.ObscuredTypes

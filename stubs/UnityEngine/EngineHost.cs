@@ -24,6 +24,14 @@ namespace UnityEngine
 
         public static void Register(string scene, Action build) { s_scenes[scene] = build; }
 
+        public static bool IsRegistered(string scene) { return s_scenes.ContainsKey(scene); }
+
+        // The live root objects in creation order (for the start program's show).
+        public static List<GameObject> Roots()
+        {
+            return s_objects.FindAll(go => !go.m_destroyed && (object)go.transform.parent == null);
+        }
+
         // Destroys every root not kept by DontDestroyOnLoad, then builds the scene.
         public static void Load(string scene)
         {

@@ -1,0 +1,69 @@
+using UnityEngine;
+using Xunit;
+
+public class CoverTests
+{
+    const string Sound = "UI Root/Cover/Btns/Sound";
+    const string Music = "UI Root/Cover/Btns/Music";
+
+    static void StartGame()
+    {
+        EngineHost.Reset();
+        NGUI_PanelManager.m_isFirstLogin = true;
+        Play.Program.RegisterScenes();
+        EngineHost.Load("MainScene");
+        EngineHost.Run(1.5f);
+    }
+
+    // What the player sees on a button: the sprite of its tweenTarget, which the code sets.
+    static string SpriteOf(string path)
+    {
+        return GameObject.Find(path).GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().spriteName;
+    }
+
+    [Fact]
+    public void SoundAndMusicTogglesFlipTheirSpritesAndAreKept()
+    {
+        StartGame();
+        AudioSource music = MonoSingleton<NGUI_Sound>.instance.m_audioSource;
+        Assert.Equal("Cover-SoundOn", SpriteOf(Sound));
+        Assert.Equal("Cover-MusicOn", SpriteOf(Music));
+        Assert.True(music.isPlaying);
+
+        Assert.True(EngineHost.Click(Sound));
+        EngineHost.Run(0.1f);
+        Assert.Equal("Cover-SoundOff", SpriteOf(Sound));
+        Assert.Equal(0, PlayerPrefs.GetInt("SoundSetting", 1));
+
+        Assert.True(EngineHost.Click(Music));
+        EngineHost.Run(0.1f);
+        Assert.Equal("Cover-MusicOff", SpriteOf(Music));
+        Assert.Equal(0, PlayerPrefs.GetInt("MusicSetting", 1));
+        Assert.False(music.isPlaying);
+
+        Assert.True(EngineHost.Click(Music));
+        Assert.True(EngineHost.Click(Sound));
+        EngineHost.Run(0.1f);
+        Assert.Equal("Cover-MusicOn", SpriteOf(Music));
+        Assert.Equal("Cover-SoundOn", SpriteOf(Sound));
+        Assert.Equal(1, PlayerPrefs.GetInt("MusicSetting", 0));
+        Assert.Equal(1, PlayerPrefs.GetInt("SoundSetting", 0));
+        Assert.True(music.isPlaying);
+    }
+
+    [Fact]
+    public void TheSavedSettingsShowOnTheNextStart()
+    {
+        EngineHost.Reset();
+        PlayerPrefs.SetInt("SoundSetting", 0);
+        PlayerPrefs.SetInt("MusicSetting", 0);
+        NGUI_PanelManager.m_isFirstLogin = true;
+        Play.Program.RegisterScenes();
+        EngineHost.Load("MainScene");
+        EngineHost.Run(1.5f);
+
+        Assert.Equal("Cover-SoundOff", SpriteOf(Sound));
+        Assert.Equal("Cover-MusicOff", SpriteOf(Music));
+        Assert.False(MonoSingleton<NGUI_Sound>.instance.m_audioSource.isPlaying);
+    }
+}
