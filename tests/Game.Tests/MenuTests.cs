@@ -20,6 +20,8 @@ public class MenuTests
         EngineHost.Run(1.5f);
         o.WriteLine(Play.Program.Show("UI Root/Task"));
         o.WriteLine(GameObject.Find("UI Root/Task/Mgr/MiddleTaskBoard/ScrollView").transform.localPosition.ToString());
+        var g = GameObject.Find("UI Root/Task/Mgr/MiddleTaskBoard/ScrollView/Grid");
+        o.WriteLine(g.transform.localPosition + " " + g.GetComponent<UIGrid>().enabled + " p0 " + g.transform.Find("page0").localPosition + " p1 " + g.transform.Find("page1").localPosition);
         NGUI_PanelManager.m_isFirstLogin = true;
         NGUI_Task.m_currentTask = ETask.Mode;
         TaskButton.m_currentMiddleIndex = 0;
