@@ -87,6 +87,9 @@ namespace Play
             // As in MainScene: the gold shop wakes with the scene, so MonoSingleton<GoldShop>
             // finds it, and is closed before the first frame until the buy prompt shows it.
             goldShop.SetActive(false);
+            // The task hub keeps itself across loads; made here on the first level, as the cover
+            // makes the other lasting singletons, so that the engine's messages can reach it.
+            MonoSingleton<GameTask>.instance.name = "GameTask";
         }
 
         /// <summary>

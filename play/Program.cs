@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -9,7 +10,8 @@ namespace Play
     /// <summary>
     /// The start: does the host's part of the engine. Registers the scene builders, loads
     /// MainScene (or the scene named by the first argument), runs frames at a fixed step and reads commands from standard input:
-    /// click &lt;object path&gt;, drag &lt;object path&gt; &lt;dx&gt; [&lt;dy&gt;], wait &lt;seconds&gt;,
+    /// click &lt;object path&gt;, drag &lt;object path&gt; &lt;dx&gt; [&lt;dy&gt;], send &lt;object path&gt;
+    /// &lt;message&gt; [&lt;number&gt;], touch &lt;object path&gt; &lt;object path&gt;, wait &lt;seconds&gt;,
     /// show [&lt;object path&gt;], quit.
     /// The game's log goes to standard output through the engine stand-in.
     /// </summary>
@@ -89,6 +91,12 @@ namespace Play
                 case "drag":
                     Drag(arg);
                     return true;
+                case "send":
+                    Send(arg);
+                    return true;
+                case "touch":
+                    Touch(arg);
+                    return true;
                 case "wait":
                     float seconds;
                     if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0f)
@@ -106,9 +114,82 @@ namespace Play
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: click <object path>, drag <object path> <dx> [<dy>], wait <seconds>, show [<object path>], quit");
+                    Console.WriteLine("commands: click <object path>, drag <object path> <dx> [<dy>], send <object path> <message> [<number>], touch <object path> <object path>, wait <seconds>, show [<object path>], quit");
                     return true;
             }
+        }
+
+        /// <summary>
+        /// What the engine delivers by name, such as an animation event: "path message [number]".
+        /// </summary>
+        static void Send(string arg)
+        {
+            List<string> words = new List<string>(arg.Split(' '));
+            float number;
+            bool hasNumber = words.Count > 2
+                && float.TryParse(words[words.Count - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
+            if (hasNumber)
+            {
+                words.RemoveAt(words.Count - 1);
+            }
+            GameObject go = words.Count > 1 ? GameObject.Find(string.Join(" ", words.GetRange(0, words.Count - 1))) : null;
+            if (go == null)
+            {
+                Console.WriteLine("send needs an active object and a message: send <object path> <message> [<number>]");
+                return;
+            }
+            string message = words[words.Count - 1];
+            if (hasNumber)
+            {
+                // The number takes the receiver's parameter type (AddSoil takes a float, CompleteTask an int).
+                object value = float.Parse(arg.Substring(arg.LastIndexOf(' ') + 1), CultureInfo.InvariantCulture);
+                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+                {
+                    foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    {
+                        if (m.Name == message && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsPrimitive)
+                        {
+                            value = Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
+                        }
+                    }
+                }
+                go.SendMessage(message, value);
+            }
+            else
+            {
+                go.SendMessage(message);
+            }
+            EngineHost.Run(SettleTime, FrameTime);
+        }
+
+        /// <summary>
+        /// Two objects meet: both get OnTriggerEnter when either collider is a trigger, else
+        /// OnCollisionEnter. "path path" (paths without spaces).
+        /// </summary>
+        static void Touch(string arg)
+        {
+            string[] paths = arg.Split(' ');
+            GameObject a = paths.Length == 2 ? GameObject.Find(paths[0]) : null;
+            GameObject b = paths.Length == 2 ? GameObject.Find(paths[1]) : null;
+            Collider ca = a != null ? a.GetComponent<Collider>() : null;
+            Collider cb = b != null ? b.GetComponent<Collider>() : null;
+            if (ca == null || cb == null)
+            {
+                Console.WriteLine("touch needs two active objects with colliders: touch <object path> <object path>");
+                return;
+            }
+            if (ca.isTrigger || cb.isTrigger)
+            {
+                EngineHost.Trigger("OnTriggerEnter", a, cb);
+                EngineHost.Trigger("OnTriggerEnter", b, ca);
+            }
+            else
+            {
+                Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
+                EngineHost.Collide("OnCollisionEnter", a, ca, cb, point);
+                EngineHost.Collide("OnCollisionEnter", b, cb, ca, point);
+            }
+            EngineHost.Run(SettleTime, FrameTime);
         }
 
         /// <summary>

@@ -13,15 +13,6 @@ public class UICenterOnChild : MonoBehaviour
             return;
         }
 
-        // A grid on this object that was switched on to lay out (and has not yet) is laid out first,
-        // so the centring sees the children where they go.
-        UIGrid grid = GetComponent<UIGrid>();
-        if (grid != null && grid.enabled)
-        {
-            grid.Reposition();
-            grid.enabled = false;
-        }
-
         Vector3 center = view.viewCenter;
         bool found = false;
         float min = float.MaxValue;
