@@ -3,7 +3,8 @@ using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
 {
-    // NGUI springs the view there over a few frames; here it moves at once.
+    // NGUI springs the view there over a few frames; here it moves at once. As in NGUI, the grid is
+    // left to lay itself out: children not laid out yet are taken where they are.
     public void Recenter()
     {
         UIScrollView view = FindScrollView();

@@ -14,18 +14,8 @@ public class LevelTests : System.IDisposable
     public void Dispose()
     {
         string failure = EngineHost.Logs.Find(l => l.Contains("Exception: "));
-        Reset();
+        GameStatics.Reset();
         Assert.Null(failure);
-    }
-
-    static void Reset()
-    {
-        NGUI_PanelManager.m_isFirstLogin = true;
-        NGUI_Task.m_currentTask = ETask.Mode;
-        NGUI_GameState.m_gameState = NGUI_EGameState.None;
-        GameConfig.m_gameMode = EGameMode.Normal;
-        Mode.m_currentMode = EMode.Normal;
-        Way.m_currentWay = EWay.Normal;
     }
 
     // ---- driving ----
@@ -42,7 +32,7 @@ public class LevelTests : System.IDisposable
     static void Fresh()
     {
         EngineHost.Reset();
-        Reset();
+        GameStatics.Reset();
         GameConfig.m_gameLanguage = GameLanguage.CN;
         NGUI_PanelManager.m_isFirstLogin = false;
         NGUI_Task.m_currentTask = ETask.Task;
