@@ -207,43 +207,8 @@ namespace Play
             AICarController car;
             if (drives)
             {
-                AICarEngine engine = go.AddComponent<AICarEngine>();
-                engine.maxSpeed = 20f;
-                WheelCollider[] colliders = new WheelCollider[4];
-                Transform[] wheels = new Transform[4];
-                string[] names = { "FL", "FR", "RL", "RR" };
-                for (int i = 0; i < 4; i++)
-                {
-                    // The wheel model turns inside a pivot that steers it.
-                    GameObject pivot = SceneKit.Child(go, "Wheel" + names[i], i % 2 == 0 ? -1.2f : 1.2f, -1f);
-                    pivot.transform.localPosition += new Vector3(0f, 0f, i < 2 ? 2.5f : -2.5f);
-                    wheels[i] = SceneKit.Child(pivot, "Model").transform;
-                    colliders[i] = SceneKit.Child(go, "Collider" + names[i]).AddComponent<WheelCollider>();
-                    colliders[i].transform.localPosition = pivot.transform.localPosition;
-                    colliders[i].radius = 0.5f;
-                }
-                engine.wheelFL = wheels[0];
-                engine.wheelFR = wheels[1];
-                engine.wheelRL = wheels[2];
-                engine.wheelRR = wheels[3];
-                engine.wFL = colliders[0];
-                engine.wFR = colliders[1];
-                engine.wRL = colliders[2];
-                engine.wRR = colliders[3];
-                engine.otherWheel = new Transform[0];
-                engine.otherWheelCollider = new WheelCollider[0];
-
-                // Three rays from the bumper, turned toward the next point with their pivot.
-                GameObject sensorPivot = SceneKit.Child(go, "Sensors", 0f, 0.5f);
-                sensorPivot.transform.localPosition += new Vector3(0f, 0f, 4.5f);
-                AICarSensors sensors = go.AddComponent<AICarSensors>();
-                sensors.sensor_Left = SceneKit.Child(sensorPivot, "SensorLeft", -1f).transform;
-                sensors.sensor_Center = SceneKit.Child(sensorPivot, "SensorCenter").transform;
-                sensors.sensor_Right = SceneKit.Child(sensorPivot, "SensorRight", 1f).transform;
-
-                car = go.AddComponent<AICarController>();
-                car.aiCarMode = AICarController.AICarMode.autoDriver;
-                car.sensorCenter = sensorPivot.transform;
+                car = SceneKit.DrivenCar(go, new Vector3(1.2f, -1f, 2.5f), 0.5f, 4.5f, 1f);
+                car.GetComponent<AICarEngine>().maxSpeed = 20f;
                 car.isBegin = false;
                 car.b_isGoBack = false;
             }

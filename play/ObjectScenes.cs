@@ -38,49 +38,13 @@ namespace Play
             SceneKit.Child(go, "CenterOfTransform");
             SceneKit.Child(go, "Direction");
 
-            // The front wheels' models turn inside pivots that steer them.
-            AICarEngine engine = go.AddComponent<AICarEngine>();
-            string[] names = { "FL", "FR", "RL", "RR" };
-            Transform[] wheels = new Transform[4];
-            WheelCollider[] colliders = new WheelCollider[4];
-            for (int i = 0; i < 4; i++)
-            {
-                Vector3 at = new Vector3(i % 2 == 0 ? -0.9f : 0.9f, -0.4f, i < 2 ? 1.4f : -1.4f);
-                GameObject pivot = SceneKit.Child(go, "Wheel" + names[i]);
-                pivot.transform.localPosition = at;
-                wheels[i] = SceneKit.Child(pivot, "Model").transform;
-                colliders[i] = SceneKit.Child(go, "Collider" + names[i]).AddComponent<WheelCollider>();
-                colliders[i].transform.localPosition = at;
-                colliders[i].radius = 0.35f;
-            }
-            engine.wheelFL = wheels[0];
-            engine.wheelFR = wheels[1];
-            engine.wheelRL = wheels[2];
-            engine.wheelRR = wheels[3];
-            engine.wFL = colliders[0];
-            engine.wFR = colliders[1];
-            engine.wRL = colliders[2];
-            engine.wRR = colliders[3];
-            engine.otherWheel = new Transform[0];
-            engine.otherWheelCollider = new WheelCollider[0];
-
-            // Three rays from the bumper, turned toward the next point with their pivot.
-            GameObject sensorPivot = SceneKit.Child(go, "Sensors", 0f, 0.5f);
-            sensorPivot.transform.localPosition += new Vector3(0f, 0f, 2.5f);
-            AICarSensors sensors = go.AddComponent<AICarSensors>();
-            sensors.sensor_Left = SceneKit.Child(sensorPivot, "SensorLeft", -0.8f).transform;
-            sensors.sensor_Center = SceneKit.Child(sensorPivot, "SensorCenter").transform;
-            sensors.sensor_Right = SceneKit.Child(sensorPivot, "SensorRight", 0.8f).transform;
-
             // The box just ahead of the bumper that holds the car while something stays in it.
             GameObject cube = SceneKit.Child(go, "SensorCube", 0f, 0.5f);
             cube.transform.localPosition += new Vector3(0f, 0f, 4f);
             cube.AddComponent<BoxCollider>().size = new Vector3(2f, 1.5f, 3f);
             cube.AddComponent<AICubeSensor>();
 
-            AICarController car = go.AddComponent<AICarController>();
-            car.aiCarMode = AICarController.AICarMode.autoDriver;
-            car.sensorCenter = sensorPivot.transform;
+            SceneKit.DrivenCar(go, new Vector3(0.9f, -0.4f, 1.4f), 0.35f, 2.5f, 0.8f);
             go.AddComponent<AICarCollision>();
 
             SceneKit.Wake(route, go);

@@ -149,5 +149,51 @@ namespace Play
             grid.cellHeight = cellHeight;
             return grid;
         }
+
+        /// <summary>
+        /// An AI car's drive on go: AICarEngine with four wheels (models turning inside pivots that
+        /// steer them) at (+-wheel.x, wheel.y, +-wheel.z), AICarSensors' three rays from a pivot
+        /// sensorAhead in front of the centre and sensorSide apart, and an AICarController on autoDriver.
+        /// </summary>
+        public static AICarController DrivenCar(GameObject go, Vector3 wheel, float radius, float sensorAhead, float sensorSide)
+        {
+            AICarEngine engine = go.AddComponent<AICarEngine>();
+            string[] names = { "FL", "FR", "RL", "RR" };
+            Transform[] wheels = new Transform[4];
+            WheelCollider[] colliders = new WheelCollider[4];
+            for (int i = 0; i < 4; i++)
+            {
+                Vector3 at = new Vector3(i % 2 == 0 ? -wheel.x : wheel.x, wheel.y, i < 2 ? wheel.z : -wheel.z);
+                GameObject pivot = Child(go, "Wheel" + names[i]);
+                pivot.transform.localPosition = at;
+                wheels[i] = Child(pivot, "Model").transform;
+                colliders[i] = Child(go, "Collider" + names[i]).AddComponent<WheelCollider>();
+                colliders[i].transform.localPosition = at;
+                colliders[i].radius = radius;
+            }
+            engine.wheelFL = wheels[0];
+            engine.wheelFR = wheels[1];
+            engine.wheelRL = wheels[2];
+            engine.wheelRR = wheels[3];
+            engine.wFL = colliders[0];
+            engine.wFR = colliders[1];
+            engine.wRL = colliders[2];
+            engine.wRR = colliders[3];
+            engine.otherWheel = new Transform[0];
+            engine.otherWheelCollider = new WheelCollider[0];
+
+            // Three rays from the bumper, turned toward the next point with their pivot.
+            GameObject sensorPivot = Child(go, "Sensors", 0f, 0.5f);
+            sensorPivot.transform.localPosition += new Vector3(0f, 0f, sensorAhead);
+            AICarSensors sensors = go.AddComponent<AICarSensors>();
+            sensors.sensor_Left = Child(sensorPivot, "SensorLeft", -sensorSide).transform;
+            sensors.sensor_Center = Child(sensorPivot, "SensorCenter").transform;
+            sensors.sensor_Right = Child(sensorPivot, "SensorRight", sensorSide).transform;
+
+            AICarController car = go.AddComponent<AICarController>();
+            car.aiCarMode = AICarController.AICarMode.autoDriver;
+            car.sensorCenter = sensorPivot.transform;
+            return car;
+        }
     }
 }
