@@ -13,9 +13,7 @@ public class UIGrid : MonoBehaviour
     public Arrangement arrangement = Arrangement.Horizontal;
     public float cellWidth = 200f;
     public float cellHeight = 200f;
-    // Sort the children by name before laying them out (NGUI 3.0's `sorted`).
-    public bool sorted = false;
-    // When set, the order of the children (it wins over `sorted`).
+    // When set, the order of the children.
     public System.Comparison<Transform> onCustomSort;
 
     // As NGUI: a grid lays out once when it starts and then switches itself off; switching it on
@@ -42,7 +40,6 @@ public class UIGrid : MonoBehaviour
             if (t.gameObject.activeSelf) list.Add(t);
         }
         if (onCustomSort != null) list.Sort(onCustomSort);
-        else if (sorted) list.Sort(SortByName);
 
         for (int i = 0; i < list.Count; ++i)
         {
@@ -54,8 +51,4 @@ public class UIGrid : MonoBehaviour
         }
     }
 
-    static int SortByName(Transform a, Transform b)
-    {
-        return string.CompareOrdinal(a.name, b.name);
-    }
 }

@@ -69,14 +69,6 @@ public abstract class UITweener : MonoBehaviour
         Update();
     }
 
-    // Puts the tween back at the start of its current direction and samples it there.
-    public void ResetToBeginning()
-    {
-        mStarted = false;
-        mFactor = mForward ? 0f : 1f;
-        Sample(mFactor);
-    }
-
     // factor runs 0 (from) .. 1 (to).
     protected abstract void OnUpdate(float factor);
 }

@@ -15,6 +15,5 @@ namespace UnityEngine
 
         public float GetFloat(string name) { object v; return m_parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
 
-        public void SetTrigger(string name) { m_parameters[name] = true; }
     }
 }

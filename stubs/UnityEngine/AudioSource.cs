@@ -18,19 +18,14 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        // Not Unity: the clip last started by Play or PlayOneShot, for the host to check.
-        public AudioClip lastClip { get; private set; }
-
         public void Play()
         {
             isPlaying = true;
-            lastClip = m_Clip;
         }
 
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
             isPlaying = true;
-            lastClip = clip;
         }
 
         public void Pause() { isPlaying = false; }

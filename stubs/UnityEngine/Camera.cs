@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         [SerializeField] float m_FieldOfView = 60f;
 
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-
         // The first enabled camera on an active object tagged "MainCamera".
         public static Camera main
         {

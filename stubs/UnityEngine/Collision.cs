@@ -5,14 +5,12 @@ namespace UnityEngine
     {
         readonly Collider m_Collider;
         readonly ContactPoint[] m_Contacts;
-        readonly Vector3 m_RelativeVelocity;
 
         // collider is the other object's collider, as in Unity.
-        public Collision(Collider collider, ContactPoint[] contacts, Vector3 relativeVelocity)
+        public Collision(Collider collider, ContactPoint[] contacts)
         {
             m_Collider = collider;
             m_Contacts = contacts ?? new ContactPoint[0];
-            m_RelativeVelocity = relativeVelocity;
         }
 
         public ContactPoint[] contacts { get { return m_Contacts; } }
@@ -22,7 +20,5 @@ namespace UnityEngine
         public GameObject gameObject { get { return m_Collider ? m_Collider.gameObject : null; } }
 
         public Transform transform { get { return m_Collider ? m_Collider.transform : null; } }
-
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
     }
 }

@@ -11,8 +11,6 @@ namespace UnityEngine
 
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
     }
 }

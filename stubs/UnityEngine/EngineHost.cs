@@ -106,10 +106,8 @@ namespace UnityEngine
         {
             Vector3 normal = (receiver.transform.position - point).normalized;
             if (normal == Vector3.zero) normal = Vector3.up;
-            Rigidbody mine = self ? self.attachedRigidbody : null, theirs = other ? other.attachedRigidbody : null;
-            Vector3 relative = (theirs ? theirs.velocity : Vector3.zero) - (mine ? mine.velocity : Vector3.zero);
             var contact = new ContactPoint(point, normal, self, other);
-            receiver.Deliver(message, new Collision(other, new ContactPoint[] { contact }, relative), true, false);
+            receiver.Deliver(message, new Collision(other, new ContactPoint[] { contact }), true, false);
         }
 
         public static void ClickGUI(Vector2 point) { s_guiClick = point; }

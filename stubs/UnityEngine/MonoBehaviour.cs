@@ -36,10 +36,6 @@ namespace UnityEngine
 
         public void CancelInvoke(string methodName) { s_invokes.RemoveAll(i => i.target == (object)this && i.name == methodName); }
 
-        public bool IsInvoking() { return s_invokes.Exists(i => i.target == (object)this); }
-
-        public bool IsInvoking(string methodName) { return s_invokes.Exists(i => i.target == (object)this && i.name == methodName); }
-
         void Schedule(string methodName, float time, float rate)
         {
             MethodInfo m = FindMethod(GetType(), methodName);

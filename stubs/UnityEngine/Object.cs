@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public virtual string name { get { return m_name; } set { m_name = value; } }
 
-        public int GetInstanceID() { return m_instanceID; }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public override bool Equals(object other)
@@ -47,8 +45,6 @@ namespace UnityEngine
         public static void Destroy(Object obj, float t = 0f) { EngineHost.QueueDestroy(obj, t); }
 
         public static void DestroyObject(Object obj, float t = 0f) { Destroy(obj, t); }
-
-        public static void DestroyImmediate(Object obj) { DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {

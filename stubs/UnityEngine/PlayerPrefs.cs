@@ -19,10 +19,6 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { s_values[key] = value; }
 
-        public static bool HasKey(string key) { return s_values.ContainsKey(key); }
-
-        public static void DeleteKey(string key) { s_values.Remove(key); }
-
         public static void DeleteAll() { s_values.Clear(); }
 
         public static void Save() { }

@@ -18,11 +18,5 @@ namespace UnityEngine
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
 
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
-
-        // A force over one physics step changes the velocity by F * dt / m.
-        public void AddForce(Vector3 force)
-        {
-            if (!m_IsKinematic && m_Mass > 0f) velocity = velocity + force * (Time.fixedDeltaTime / m_Mass);
-        }
     }
 }

@@ -6,7 +6,7 @@ namespace UnityEngine
         // Tolerance for "is this time due", so that 50 steps of 0.02f reach 1 second.
         internal const double Epsilon = 1e-4;
 
-        internal static double s_time, s_realtime;
+        internal static double s_time;
         internal static float s_deltaTime, s_unscaledDeltaTime;
         internal static float s_timeScale = 1f, s_fixedDeltaTime = 0.02f;
         internal static int s_frameCount;
@@ -14,30 +14,23 @@ namespace UnityEngine
 
         public static float deltaTime { get { return s_inFixedStep ? s_fixedDeltaTime : s_deltaTime; } }
 
-        public static float fixedDeltaTime { get { return s_fixedDeltaTime; } set { s_fixedDeltaTime = value; } }
-
         public static float time { get { return (float)s_time; } }
 
         public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
 
-        public static float realtimeSinceStartup { get { return (float)s_realtime; } }
-
         public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }
-
-        public static int frameCount { get { return s_frameCount; } }
 
         internal static void BeginFrame(float dt)
         {
             s_frameCount++;
             s_unscaledDeltaTime = dt;
             s_deltaTime = dt * s_timeScale;
-            s_realtime += dt;
             s_time += s_deltaTime;
         }
 
         internal static void Reset()
         {
-            s_time = s_realtime = 0;
+            s_time = 0;
             s_deltaTime = s_unscaledDeltaTime = 0f;
             s_timeScale = 1f;
             s_fixedDeltaTime = 0.02f;
