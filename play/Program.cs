@@ -10,7 +10,7 @@ namespace Play
     /// <summary>
     /// The start: does the host's part of the engine. Registers the scene builders, loads
     /// MainScene (or the scene named by the first argument), runs frames at a fixed step and reads commands from standard input:
-    /// click &lt;object path&gt;, drag &lt;object path&gt; &lt;dx&gt; [&lt;dy&gt;], send &lt;object path&gt;
+    /// click &lt;object path&gt; (or &lt;x&gt; &lt;y&gt;), slide &lt;n&gt; &lt;value&gt;, drag &lt;object path&gt; &lt;dx&gt; [&lt;dy&gt;], send &lt;object path&gt;
     /// &lt;message&gt; [&lt;number&gt;], touch &lt;object path&gt; &lt;object path&gt;, wait &lt;seconds&gt;,
     /// show [&lt;object path&gt;], quit.
     /// The game's log goes to standard output through the engine stand-in.
@@ -79,7 +79,16 @@ namespace Play
             switch (command)
             {
                 case "click":
-                    if (EngineHost.Click(arg))
+                    string[] xy = arg.Split(' ');
+                    float x, y;
+                    if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+                        && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+                    {
+                        // A point on the screen: what the scripts' own GUI buttons (OnGUI) take.
+                        EngineHost.ClickGUI(new Vector2(x, y));
+                        EngineHost.Run(SettleTime, FrameTime);
+                    }
+                    else if (EngineHost.Click(arg))
                     {
                         EngineHost.Run(SettleTime, FrameTime);
                     }
@@ -90,6 +99,21 @@ namespace Play
                     return true;
                 case "drag":
                     Drag(arg);
+                    return true;
+                case "slide":
+                    string[] slider = arg.Split(' ');
+                    int index;
+                    float value;
+                    if (slider.Length == 2 && int.TryParse(slider[0], out index)
+                        && float.TryParse(slider[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    {
+                        EngineHost.SetSlider(index, value);
+                        EngineHost.Run(SettleTime, FrameTime);
+                    }
+                    else
+                    {
+                        Console.WriteLine("slide needs a slider number (0 for the first) and a value");
+                    }
                     return true;
                 case "send":
                     Send(arg);
@@ -114,7 +138,7 @@ namespace Play
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: click <object path>, drag <object path> <dx> [<dy>], send <object path> <message> [<number>], touch <object path> <object path>, wait <seconds>, show [<object path>], quit");
+                    Console.WriteLine("commands: click <object path> (or <x> <y> for a GUI button), slide <slider number> <value>, drag <object path> <dx> [<dy>], send <object path> <message> [<number>], touch <object path> <object path>, wait <seconds>, show [<object path>], quit");
                     return true;
             }
         }
@@ -139,6 +163,12 @@ namespace Play
                 return;
             }
             string message = words[words.Count - 1];
+            // Purchases and their callbacks come only from billing, which answers unpaid here.
+            if (message.StartsWith("pay", StringComparison.OrdinalIgnoreCase) || message.Contains("callback"))
+            {
+                Console.WriteLine("not sent: \"" + message + "\" is billing's answer, and billing does not pay here");
+                return;
+            }
             if (hasNumber)
             {
                 // The number takes the receiver's parameter type (AddSoil takes a float, CompleteTask an int).

@@ -63,6 +63,7 @@ namespace UnityEngine
             MonoBehaviour.RunInvokes();
             MonoBehaviour.RunCoroutines();
             MonoBehaviour.RunMessage("LateUpdate");
+            Gui();
 
             List<KeyValuePair<Object, double>> due = s_destroys.FindAll(d => d.Value <= Time.s_time + Time.Epsilon);
             s_destroys.RemoveAll(d => d.Value <= Time.s_time + Time.Epsilon);
@@ -114,8 +115,8 @@ namespace UnityEngine
 
         public static void SetSlider(int index, float value) { s_sliders[index] = value; }
 
-        // One OnGUI pass; a pending GUI click or slider value is used up by it.
-        public static void Gui()
+        // The frame's OnGUI pass; a pending GUI click or slider value is used up by it.
+        static void Gui()
         {
             s_sliderIndex = 0;
             MonoBehaviour.RunGui();

@@ -414,12 +414,12 @@ namespace Game.Tests
             TerrainData data = Terrain.activeTerrain.terrainData;
             // Middle of the 32 x 32 alphamap and of the 33 x 33 heightmap, under the cube.
             EngineHost.ClickGUI(new Vector2(150f, 125f));
-            EngineHost.Gui();
+            EngineHost.Step();
             Assert.Equal(1f, data.GetAlphamaps(16, 16, 1, 1)[0, 0, 1]);
             Assert.Equal(1f, data.GetAlphamaps(0, 0, 1, 1)[0, 0, 0]);
             Assert.Equal(0.5f, data.GetHeights(16, 16, 1, 1)[0, 0]);
             EngineHost.ClickGUI(new Vector2(150f, 225f));
-            EngineHost.Gui();
+            EngineHost.Step();
             Assert.Equal(0.5f - 1f / 20f, data.GetHeights(16, 16, 1, 1)[0, 0], 4);
             Assert.Equal(0.5f, data.GetHeights(0, 0, 1, 1)[0, 0]);
         }
@@ -431,7 +431,7 @@ namespace Game.Tests
             Load("testui");
             EngineHost.Step();
             EngineHost.SetSlider(1, 0.25f);
-            EngineHost.Gui();
+            EngineHost.Step();
             Assert.Contains("LerpByGroup group 2 -> 0.25", EngineHost.Logs);
             Assert.Single(EngineHost.Logs, l => l.StartsWith("LerpByGroup"));
         }
