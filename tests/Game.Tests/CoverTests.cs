@@ -9,10 +9,7 @@ public class CoverTests
     static void StartGame()
     {
         EngineHost.Reset();
-        NGUI_PanelManager.m_isFirstLogin = true;
-        Play.Program.RegisterScenes();
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
+        StartGameKeepingSaves();
     }
 
     // What the player sees on a button: the sprite of its tweenTarget, which the code sets.
@@ -57,13 +54,34 @@ public class CoverTests
         EngineHost.Reset();
         PlayerPrefs.SetInt("SoundSetting", 0);
         PlayerPrefs.SetInt("MusicSetting", 0);
-        NGUI_PanelManager.m_isFirstLogin = true;
-        Play.Program.RegisterScenes();
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
+        StartGameKeepingSaves();
 
         Assert.Equal("Cover-SoundOff", SpriteOf(Sound));
         Assert.Equal("Cover-MusicOff", SpriteOf(Music));
         Assert.False(MonoSingleton<NGUI_Sound>.instance.m_audioSource.isPlaying);
+    }
+
+    [Fact]
+    public void SavedGoldEditedOutsideTheGameReadsAsNone()
+    {
+        EngineHost.Reset();
+        EncryptPref.SaveInt("GoldNum", 500);
+        StartGameKeepingSaves();
+        Assert.Equal(500, MonoSingleton<GoldNum>.instance.GetGoldNum());
+
+        EngineHost.Reset();
+        EncryptPref.SaveInt("GoldNum", 500);
+        PlayerPrefs.SetInt("GoldNum", 99999);
+        StartGameKeepingSaves();
+        Assert.Equal(0, MonoSingleton<GoldNum>.instance.GetGoldNum());
+        Assert.Contains(EngineHost.Logs, l => l.Contains("cheating detected"));
+    }
+
+    static void StartGameKeepingSaves()
+    {
+        NGUI_PanelManager.m_isFirstLogin = true;
+        Play.Program.RegisterScenes();
+        EngineHost.Load("MainScene");
+        EngineHost.Run(1.5f);
     }
 }

@@ -311,6 +311,13 @@ public class LevelTests : System.IDisposable
         EngineHost.Run(3.1f);
         Assert.True(girl.GetComponent<Animator>().GetBool("isWin"));
         Assert.False(girl.collider.enabled);
+        // The camera frames her "Show" point for 5 s, then follows the excavator again.
+        FollowCamera camera = GameObject.Find("FollowCamera").GetComponent<FollowCamera>();
+        Transform show = girl.transform.Find("Show");
+        EngineHost.Step();
+        Assert.Equal(camera.m_showOffset.magnitude, Vector3.Distance(camera.transform.position, show.position), 3);
+        EngineHost.Run(5f);
+        Assert.Equal(camera.m_views[camera.m_currentView].magnitude, Vector3.Distance(camera.transform.position, GameObject.Find("Excavator").transform.position), 3);
 
         // Her win animation's event.
         girl.SendMessage("GameWin");
@@ -588,10 +595,8 @@ public class LevelTests : System.IDisposable
         prestige.UpdateData(new PrestigeData { m_category = PrestigeCategory.WaTuHowMuch, m_amount = 5000f });
         Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Dig500));
         Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Dig50));
-        // Gold: 100000 is short of the award, 100001 earns it.
+        // Gold: exactly 100000 is short of the award (100001 earns it, in the job's test).
         MonoSingleton<GoldNum>.instance.SetGoldNum(100000);
         Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Gold100000));
-        MonoSingleton<GoldNum>.instance.SetGoldNum(100001);
-        Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Gold100000));
     }
 }

@@ -346,17 +346,11 @@ public class MenuTests : System.IDisposable
     // ---- 7. cover extras ----
 
     [Fact]
-    public void CoverRatesSharesQuitsShowsTheUserIdOnceKnownAndHidesTheLeaderboard()
+    public void CoverRatesSharesQuitsShowsTheSavedUserIdAndHidesTheLeaderboard()
     {
         Start();
-        UILabel userID = GameObject.Find("UI Root/Cover/UserID").GetComponent<UILabel>();
-        Assert.False(userID.enabled);
+        Assert.False(GameObject.Find("UI Root/Cover/UserID").GetComponent<UILabel>().enabled);
         Assert.False(On(Btns + "GameCenter"));
-        // The billing SDK reports the user at its start.
-        PayManager.instance.SendMessage("initsuccess_callback", "10086");
-        Assert.True(userID.enabled);
-        Assert.Equal("用户ID:10086", userID.text);
-        Assert.Equal("10086", PlayerPrefs.GetString("UserID", ""));
 
         Click(Btns + "Rate");
         Assert.Contains("OpenURL http://android.myapp.com/myapp/detail.htm?apkName=com.evvarix.ExcavatorCN", EngineHost.Logs);
@@ -364,6 +358,13 @@ public class MenuTests : System.IDisposable
         Assert.Contains("UMeng share: ", EngineHost.Logs);
         Click(Btns + "Quit");
         Assert.Contains("Quit", EngineHost.Logs);
+
+        // A saved user ID shows on the cover when it is built again.
+        PlayerPrefs.SetString("UserID", "10086");
+        EngineHost.Load("MainScene");
+        UILabel userID = GameObject.Find("UI Root/Cover/UserID").GetComponent<UILabel>();
+        Assert.True(userID.enabled);
+        Assert.Equal("用户ID:10086", userID.text);
     }
 
     // ---- 8. starting a level ----
