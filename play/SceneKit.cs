@@ -93,39 +93,39 @@ namespace Play
 
         public static TweenPosition Move(GameObject go, Vector3 from, Vector3 to, float duration)
         {
-            TweenPosition tween = go.AddComponent<TweenPosition>();
+            TweenPosition tween = Tween<TweenPosition>(go, duration);
             tween.from = from;
             tween.to = to;
-            tween.duration = duration;
-            tween.enabled = false;
             return tween;
         }
 
         public static TweenAlpha Fade(GameObject go, float from, float to, float duration)
         {
-            TweenAlpha tween = go.AddComponent<TweenAlpha>();
+            TweenAlpha tween = Tween<TweenAlpha>(go, duration);
             tween.from = from;
             tween.to = to;
-            tween.duration = duration;
-            tween.enabled = false;
             return tween;
         }
 
         public static TweenScale Scale(GameObject go, Vector3 from, Vector3 to, float duration)
         {
-            TweenScale tween = go.AddComponent<TweenScale>();
+            TweenScale tween = Tween<TweenScale>(go, duration);
             tween.from = from;
             tween.to = to;
-            tween.duration = duration;
-            tween.enabled = false;
             return tween;
         }
 
         public static TweenRotation Turn(GameObject go, Vector3 from, Vector3 to, float duration)
         {
-            TweenRotation tween = go.AddComponent<TweenRotation>();
+            TweenRotation tween = Tween<TweenRotation>(go, duration);
             tween.from = from;
             tween.to = to;
+            return tween;
+        }
+
+        static T Tween<T>(GameObject go, float duration) where T : UITweener
+        {
+            T tween = go.AddComponent<T>();
             tween.duration = duration;
             tween.enabled = false;
             return tween;
