@@ -3,15 +3,10 @@ using UnityEngine;
 
 public class UIButtonColor : MonoBehaviour
 {
-    // Left unset, it is the button's own object (NGUI sets it at Awake/Start).
+    // Left unset, it is the button's own object (NGUI sets it at Awake).
     public GameObject tweenTarget;
 
     protected virtual void Awake()
-    {
-        if (tweenTarget == null) tweenTarget = gameObject;
-    }
-
-    protected virtual void Start()
     {
         if (tweenTarget == null) tweenTarget = gameObject;
     }

@@ -52,7 +52,7 @@ public class UICenterOnChild : MonoBehaviour
         Vector3 p = child.localPosition;
         for (Transform t = child.parent; t != null && t != ancestor; t = t.parent)
         {
-            p = Quaternion.Euler(t.localEulerAngles) * Vector3.Scale(p, t.localScale) + t.localPosition;
+            p = t.localRotation * Vector3.Scale(p, t.localScale) + t.localPosition;
         }
         return p;
     }

@@ -20,8 +20,7 @@ public class UIGrid : MonoBehaviour
     // again (enabled = true, NGUI's repositionNow) lays it out on the next frame.
     protected void Start()
     {
-        Reposition();
-        enabled = false;
+        Update();
     }
 
     protected void Update()
@@ -50,5 +49,4 @@ public class UIGrid : MonoBehaviour
                 : new Vector3(0f, -cellHeight * i, z);
         }
     }
-
 }

@@ -34,31 +34,21 @@ public abstract class UITweener : MonoBehaviour
         float amountPerDelta = (duration > 0f) ? 1f / duration : 1000f;
         mFactor += (mForward ? amountPerDelta : -amountPerDelta) * delta;
 
-        if (duration == 0f || mFactor > 1f || mFactor < 0f)
+        // As NGUI: it ends on the frame that runs past an end, not the one that lands on it.
+        bool past = duration == 0f || mFactor > 1f || mFactor < 0f;
+        mFactor = Mathf.Clamp01(mFactor);
+        OnUpdate(mFactor);
+        if (past && (duration == 0f || (mFactor == 1f && mForward) || (mFactor == 0f && !mForward)))
         {
-            mFactor = Mathf.Clamp01(mFactor);
-            Sample(mFactor);
-            if (duration == 0f || (mFactor == 1f && mForward) || (mFactor == 0f && !mForward))
-            {
-                // Done: switched off until played again, and the delay counts again then.
-                enabled = false;
-                mStarted = false;
-            }
-        }
-        else
-        {
-            Sample(mFactor);
+            // Done: switched off until played again, and the delay counts again then.
+            enabled = false;
+            mStarted = false;
         }
     }
 
     protected void OnDisable()
     {
         mStarted = false;
-    }
-
-    void Sample(float factor)
-    {
-        OnUpdate(Mathf.Clamp01(factor));
     }
 
     // Plays towards `to` (forward) or back towards `from`, from where the tween stands now.

@@ -1,26 +1,11 @@
 // Stand-in for the iOS in-app purchase plug-in (StoreKit): InAppPurchaseManager; there is no store here, so a purchase is logged and never completes.
 using UnityEngine;
 
-public class InAppPurchaseManager : MonoBehaviour
+public class InAppPurchaseManager : MonoSingleton<InAppPurchaseManager>
 {
-    private static InAppPurchaseManager _instance;
-
-    public static InAppPurchaseManager instance
+    void Awake()
     {
-        get
-        {
-            if (_instance == null)
-            {
-                GameObject gObj = new GameObject("InAppPurchaseManager");
-                _instance = gObj.AddComponent<InAppPurchaseManager>();
-            }
-            return _instance;
-        }
-    }
-
-    private void Awake()
-    {
-        _instance = this;
+        base.Awake();
         DontDestroyOnLoad(this);
     }
 

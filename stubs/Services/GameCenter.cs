@@ -1,26 +1,11 @@
 // Stand-in for the iOS Game Center bridge (leaderboards, achievements): scores and achievement progress are logged, nothing is sent.
 using UnityEngine;
 
-public class GameCenter : MonoBehaviour
+public class GameCenter : MonoSingleton<GameCenter>
 {
-    private static GameCenter _instance;
-
-    public static GameCenter instance
+    void Awake()
     {
-        get
-        {
-            if (_instance == null)
-            {
-                GameObject gObj = new GameObject("GameCenter");
-                _instance = gObj.AddComponent<GameCenter>();
-            }
-            return _instance;
-        }
-    }
-
-    private void Awake()
-    {
-        _instance = this;
+        base.Awake();
         DontDestroyOnLoad(this);
     }
 

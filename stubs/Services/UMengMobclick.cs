@@ -1,26 +1,11 @@
 // Stand-in for the UMeng analytics SDK (game analytics): each event is logged, nothing is sent.
 using UnityEngine;
 
-public class UMengMobclick : MonoBehaviour
+public class UMengMobclick : MonoSingleton<UMengMobclick>
 {
-    private static UMengMobclick _instance;
-
-    public static UMengMobclick instance
+    void Awake()
     {
-        get
-        {
-            if (_instance == null)
-            {
-                GameObject gObj = new GameObject("UMengMobclick");
-                _instance = gObj.AddComponent<UMengMobclick>();
-            }
-            return _instance;
-        }
-    }
-
-    private void Awake()
-    {
-        _instance = this;
+        base.Awake();
         DontDestroyOnLoad(this);
     }
 

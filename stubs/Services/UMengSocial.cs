@@ -1,26 +1,11 @@
 // Stand-in for the UMeng social-share SDK: the share request is logged, no share sheet opens.
 using UnityEngine;
 
-public class UMengSocial : MonoBehaviour
+public class UMengSocial : MonoSingleton<UMengSocial>
 {
-    private static UMengSocial _instance;
-
-    public static UMengSocial instance
+    void Awake()
     {
-        get
-        {
-            if (_instance == null)
-            {
-                GameObject gObj = new GameObject("UMengSocial");
-                _instance = gObj.AddComponent<UMengSocial>();
-            }
-            return _instance;
-        }
-    }
-
-    private void Awake()
-    {
-        _instance = this;
+        base.Awake();
         DontDestroyOnLoad(this);
     }
 

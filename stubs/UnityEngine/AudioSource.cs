@@ -5,14 +5,11 @@ namespace UnityEngine
     {
         [SerializeField] AudioClip m_Clip;
         [SerializeField] bool m_Loop;
-        [SerializeField] float m_Volume = 1f;
         [SerializeField] float m_Pitch = 1f;
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
 
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-
-        public float volume { get { return m_Volume; } set { m_Volume = value; } }
 
         public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
 

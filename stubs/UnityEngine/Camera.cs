@@ -1,10 +1,8 @@
-// Stand-in for the Unity engine: Camera (the main camera and its field of view).
+// Stand-in for the Unity engine: Camera (the main camera).
 namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        [SerializeField] float m_FieldOfView = 60f;
-
         // The first enabled camera on an active object tagged "MainCamera".
         public static Camera main
         {

@@ -9,19 +9,5 @@ namespace UnityEngine
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
-
-        // The Rigidbody on this object or the nearest parent.
-        public Rigidbody attachedRigidbody
-        {
-            get
-            {
-                for (Transform t = transform; (object)t != null; t = t.parent)
-                {
-                    Rigidbody body = t.gameObject.GetComponent<Rigidbody>();
-                    if ((object)body != null) return body;
-                }
-                return null;
-            }
-        }
     }
 }

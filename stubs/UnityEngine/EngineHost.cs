@@ -65,8 +65,9 @@ namespace UnityEngine
             MonoBehaviour.RunMessage("LateUpdate");
             Gui();
 
-            List<KeyValuePair<Object, double>> due = s_destroys.FindAll(d => d.Value <= Time.s_time + Time.Epsilon);
-            s_destroys.RemoveAll(d => d.Value <= Time.s_time + Time.Epsilon);
+            Predicate<KeyValuePair<Object, double>> isDue = d => d.Value <= Time.s_time + Time.Epsilon;
+            List<KeyValuePair<Object, double>> due = s_destroys.FindAll(isDue);
+            s_destroys.RemoveAll(isDue);
             foreach (KeyValuePair<Object, double> d in due) Object.DestroyNow(d.Key);
 
             if (s_pendingScene != null && Time.s_frameCount >= s_pendingFrame)
@@ -90,9 +91,7 @@ namespace UnityEngine
         public static bool Click(GameObject go)
         {
             if (!go || !go.activeInHierarchy) return false;
-            bool hasCollider = false;
-            foreach (Collider c in go.GetComponents<Collider>())
-                if (c.enabled) hasCollider = true;
+            bool hasCollider = Array.Exists(go.GetComponents<Collider>(), c => c.enabled);
             return hasCollider && go.Deliver("OnClick", null, false, false);
         }
 
@@ -105,10 +104,8 @@ namespace UnityEngine
 
         public static void Collide(string message, GameObject receiver, Collider self, Collider other, Vector3 point)
         {
-            Vector3 normal = (receiver.transform.position - point).normalized;
-            if (normal == Vector3.zero) normal = Vector3.up;
-            var contact = new ContactPoint(point, normal, self, other);
-            receiver.Deliver(message, new Collision(other, new ContactPoint[] { contact }), true, false);
+            var contact = new ContactPoint(point, self, other);
+            receiver.Deliver(message, new Collision(new ContactPoint[] { contact }), true, false);
         }
 
         public static void ClickGUI(Vector2 point) { s_guiClick = point; }

@@ -11,6 +11,6 @@ namespace UnityEngine
             return Mathf.Clamp(set, Mathf.Min(leftValue, rightValue), Mathf.Max(leftValue, rightValue));
         }
 
-        public static GUILayoutOption Width(float width) { return new GUILayoutOption(width); }
+        public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
     }
 }

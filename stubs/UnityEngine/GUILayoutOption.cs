@@ -1,10 +1,8 @@
-// Stand-in for the Unity engine: GUILayoutOption, a layout hint such as a width.
+// Stand-in for the Unity engine: GUILayoutOption, a layout hint such as a width (nothing is laid out here).
 namespace UnityEngine
 {
     public sealed class GUILayoutOption
     {
-        internal readonly float m_Value;
-
-        internal GUILayoutOption(float value) { m_Value = value; }
+        internal GUILayoutOption() { }
     }
 }

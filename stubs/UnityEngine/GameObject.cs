@@ -56,13 +56,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in m_components)
-                if (type.IsInstanceOfType(c)) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             var list = new List<T>();
@@ -75,8 +68,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>()
         {
             if (!activeInHierarchy) return default(T);
-            foreach (Component c in m_components)
-                if (c is T) return (T)(object)c;
+            T own = GetComponent<T>();
+            if (own != null) return own;
             foreach (Transform child in m_transform.m_children)
             {
                 T found = child.m_gameObject.GetComponentInChildren<T>();
@@ -120,9 +113,10 @@ namespace UnityEngine
                     if (m == null) continue;
                     received = true;
                     object[] args = null;
-                    if (m.GetParameters().Length == 1)
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length == 1)
                     {
-                        Type p = m.GetParameters()[0].ParameterType;
+                        Type p = ps[0].ParameterType;
                         args = new object[] { value == null && p.IsValueType ? Activator.CreateInstance(p) : value };
                     }
                     MonoBehaviour.Call(b, m, args);

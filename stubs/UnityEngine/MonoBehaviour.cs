@@ -14,7 +14,6 @@ namespace UnityEngine
         sealed class Invocation
         {
             public MonoBehaviour target;
-            public string name;
             public MethodInfo method;
             public double due;
             public float rate;
@@ -34,8 +33,6 @@ namespace UnityEngine
 
         public void CancelInvoke() { s_invokes.RemoveAll(i => i.target == (object)this); }
 
-        public void CancelInvoke(string methodName) { s_invokes.RemoveAll(i => i.target == (object)this && i.name == methodName); }
-
         void Schedule(string methodName, float time, float rate)
         {
             MethodInfo m = FindMethod(GetType(), methodName);
@@ -44,7 +41,7 @@ namespace UnityEngine
                 Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + methodName + " couldn't be called.");
                 return;
             }
-            s_invokes.Add(new Invocation { target = this, name = methodName, method = m, due = Time.s_time + time, rate = rate });
+            s_invokes.Add(new Invocation { target = this, method = m, due = Time.s_time + time, rate = rate });
         }
 
         internal static void RunInvokes()
@@ -130,11 +127,7 @@ namespace UnityEngine
         {
             if (!m_awoken || m_destroyed || !gameObject.activeInHierarchy) return;
             if (!enabled) Deactivate();
-            else if (!m_live)
-            {
-                m_live = true;
-                SendLifecycle("OnEnable");
-            }
+            else Activate();
         }
 
         internal void SendLifecycle(string message)
@@ -179,23 +172,17 @@ namespace UnityEngine
         }
 
         // Update, LateUpdate, FixedUpdate: started, enabled behaviours of active objects.
-        internal static void RunMessage(string message)
-        {
-            foreach (MonoBehaviour b in Snapshot())
-            {
-                if (!b.m_started || !b.Runnable) continue;
-                MethodInfo m = FindMethod(b.GetType(), message);
-                if (m != null) Call(b, m, null);
-            }
-        }
+        internal static void RunMessage(string message) { Run(message, b => b.m_started); }
 
         // OnGUI: every enabled behaviour of an active object.
-        internal static void RunGui()
+        internal static void RunGui() { Run("OnGUI", b => b.m_awoken); }
+
+        static void Run(string message, Predicate<MonoBehaviour> ready)
         {
             foreach (MonoBehaviour b in Snapshot())
             {
-                if (!b.m_awoken || !b.Runnable) continue;
-                MethodInfo m = FindMethod(b.GetType(), "OnGUI");
+                if (!ready(b) || !b.Runnable) continue;
+                MethodInfo m = FindMethod(b.GetType(), message);
                 if (m != null) Call(b, m, null);
             }
         }

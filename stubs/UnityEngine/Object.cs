@@ -55,23 +55,13 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            foreach (GameObject go in EngineHost.s_objects.ToArray())
+            foreach (GameObject go in EngineHost.s_objects)
             {
-                if (go.m_destroyed || !go.activeInHierarchy) continue;
-                if (type.IsInstanceOfType(go)) return go;
+                if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.m_components)
                     if (!c.m_destroyed && type.IsInstanceOfType(c)) return c;
             }
             return null;
-        }
-
-        public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-
-        public static Object Instantiate(Object original) { return Clone(original, false, Vector3.zero, Quaternion.identity); }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, true, position, rotation);
         }
 
         // ---- destruction ----
@@ -88,16 +78,17 @@ namespace UnityEngine
                 Debug.LogError("Destroying the transform component is not permitted. Destroy the GameObject instead.");
                 return;
             }
-            DestroyComponent(c, c.gameObject.activeInHierarchy);
+            DestroyComponent(c);
             c.gameObject.m_components.Remove(c);
         }
 
-        static void DestroyComponent(Component c, bool active)
+        // OnDisable (if it is live), then OnDestroy (if it woke).
+        static void DestroyComponent(Component c)
         {
             MonoBehaviour b = c as MonoBehaviour;
             if ((object)b != null)
             {
-                if (active) b.Deactivate();
+                b.Deactivate();
                 b.StopAllCoroutines();
                 b.CancelInvoke();
                 if (b.m_awoken) b.SendLifecycle("OnDestroy");
@@ -113,7 +104,7 @@ namespace UnityEngine
                 if (g.activeInHierarchy) g.BecameInactive();
             foreach (GameObject g in tree)
                 foreach (Component c in g.m_components.ToArray())
-                    if (!c.m_destroyed) DestroyComponent(c, false);
+                    if (!c.m_destroyed) DestroyComponent(c);
             Transform t = go.transform;
             if ((object)t.m_parent != null) t.m_parent.m_children.Remove(t);
             t.m_parent = null;
@@ -123,29 +114,16 @@ namespace UnityEngine
 
         // ---- Instantiate: copy the tree, then the serialized fields, then wake the copy ----
 
-        static Object Clone(Object original, bool posed, Vector3 position, Quaternion rotation)
+        // The game instantiates only prefab objects.
+        public static Object Instantiate(GameObject original)
         {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            GameObject src = original as GameObject;
-            if ((object)src == null && original is Component) src = ((Component)original).gameObject;
-            if ((object)src == null)
-            {
-                Object asset = (Object)New(original.GetType());
-                CopySerialized(original, asset, map, 0);
-                asset.name = original.name + "(Clone)";
-                return asset;
-            }
-            GameObject root = CloneTree(src, null, map);
-            root.name = src.name + "(Clone)";
+            GameObject root = CloneTree(original, null, map);
+            root.name = original.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
                 if (pair.Key is Component && !(pair.Key is Transform))
                     CopySerialized(pair.Key, pair.Value, map, 0);
-            if (posed)
-            {
-                root.transform.position = position;
-                root.transform.rotation = rotation;
-            }
             if (root.activeInHierarchy)
             {
                 var tree = new List<GameObject>();
@@ -153,7 +131,7 @@ namespace UnityEngine
                 foreach (GameObject g in tree)
                     if (g.activeInHierarchy) g.BecameActive();
             }
-            return map[original];
+            return root;
         }
 
         static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)

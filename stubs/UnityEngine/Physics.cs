@@ -22,11 +22,10 @@ namespace UnityEngine
                     BoxCollider box = c as BoxCollider;
                     if ((object)box == null || !box.enabled) continue;
                     float distance;
-                    Vector3 normal;
-                    if (!HitBox(box, origin, dir, out distance, out normal) || distance > maxDistance) continue;
+                    if (!HitBox(box, origin, dir, out distance) || distance > maxDistance) continue;
                     if (hit && distance >= hitInfo.distance) continue;
                     hit = true;
-                    hitInfo = new RaycastHit(box, origin + dir * distance, normal, distance);
+                    hitInfo = new RaycastHit(box, origin + dir * distance, distance);
                 }
             }
             return hit;
@@ -39,20 +38,17 @@ namespace UnityEngine
         }
 
         // Slab test in the box's local frame (world position, rotation and lossy scale of its transform).
-        static bool HitBox(BoxCollider box, Vector3 origin, Vector3 dir, out float distance, out Vector3 normal)
+        static bool HitBox(BoxCollider box, Vector3 origin, Vector3 dir, out float distance)
         {
             distance = 0f;
-            normal = Vector3.zero;
             Transform t = box.transform;
             Vector3 s = t.lossyScale;
             if (s.x == 0f || s.y == 0f || s.z == 0f) return false;
             Quaternion inv = Quaternion.Inverse(t.rotation);
-            Vector3 o = Div(inv * (origin - t.position), s) - box.center;
-            Vector3 d = Div(inv * dir, s);
+            Vector3 o = Transform.Divide(inv * (origin - t.position), s) - box.center;
+            Vector3 d = Transform.Divide(inv * dir, s);
             Vector3 half = box.size * 0.5f;
             float near = float.NegativeInfinity, far = float.PositiveInfinity;
-            int axis = -1;
-            float sign = 0f;
             for (int i = 0; i < 3; i++)
             {
                 float oi = Get(o, i), di = Get(d, i), h = Mathf.Abs(Get(half, i));
@@ -62,21 +58,16 @@ namespace UnityEngine
                     continue;
                 }
                 float t1 = (-h - oi) / di, t2 = (h - oi) / di;
-                float enter = Mathf.Min(t1, t2), exit = Mathf.Max(t1, t2);
-                if (enter > near) { near = enter; axis = i; sign = di > 0f ? -1f : 1f; }
-                if (exit < far) far = exit;
+                near = Mathf.Max(near, Mathf.Min(t1, t2));
+                far = Mathf.Min(far, Mathf.Max(t1, t2));
                 if (near > far) return false;
             }
             // A ray that starts inside the box does not hit it, as in Unity.
-            if (axis < 0 || near < 0f) return false;
+            if (near < 0f) return false;
             distance = near;
-            Vector3 n = new Vector3(axis == 0 ? sign / s.x : 0f, axis == 1 ? sign / s.y : 0f, axis == 2 ? sign / s.z : 0f);
-            normal = (t.rotation * n).normalized;
             return true;
         }
 
         static float Get(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
-
-        static Vector3 Div(Vector3 a, Vector3 b) { return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z); }
     }
 }

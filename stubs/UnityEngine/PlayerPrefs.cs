@@ -21,8 +21,6 @@ namespace UnityEngine
 
         public static void DeleteAll() { s_values.Clear(); }
 
-        public static void Save() { }
-
         // A key stored as another type reads as the default, as in Unity.
         static T Get<T>(string key, T defaultValue)
         {

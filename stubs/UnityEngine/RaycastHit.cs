@@ -4,14 +4,13 @@ namespace UnityEngine
     public struct RaycastHit
     {
         readonly Collider m_Collider;
-        readonly Vector3 m_Point, m_Normal;
+        readonly Vector3 m_Point;
         readonly float m_Distance;
 
-        internal RaycastHit(Collider collider, Vector3 point, Vector3 normal, float distance)
+        internal RaycastHit(Collider collider, Vector3 point, float distance)
         {
             m_Collider = collider;
             m_Point = point;
-            m_Normal = normal;
             m_Distance = distance;
         }
 
@@ -19,12 +18,8 @@ namespace UnityEngine
 
         public Vector3 point { get { return m_Point; } }
 
-        public Vector3 normal { get { return m_Normal; } }
-
         public Collider collider { get { return m_Collider; } }
 
         public Transform transform { get { return m_Collider ? m_Collider.transform : null; } }
-
-        public Rigidbody rigidbody { get { return m_Collider ? m_Collider.attachedRigidbody : null; } }
     }
 }

@@ -10,21 +10,9 @@ namespace UnityEngine
         public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
 
         // Like Unity, reading material(s) gives this renderer its own copies first.
-        public Material material
-        {
-            get { Instance(); return m_Materials.Length > 0 ? m_Materials[0] : null; }
-            set
-            {
-                if (m_Materials.Length == 0) m_Materials = new Material[1];
-                m_Materials[0] = value;
-            }
-        }
+        public Material material { get { Instance(); return m_Materials[0]; } }
 
-        public Material[] materials
-        {
-            get { Instance(); return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
+        public Material[] materials { get { Instance(); return (Material[])m_Materials.Clone(); } }
 
         void Instance()
         {

@@ -14,8 +14,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return s_inFixedStep ? s_fixedDeltaTime : s_deltaTime; } }
 
-        public static float time { get { return (float)s_time; } }
-
         public static float timeScale { get { return s_timeScale; } set { s_timeScale = value < 0f ? 0f : value; } }
 
         public static float unscaledDeltaTime { get { return s_unscaledDeltaTime; } }

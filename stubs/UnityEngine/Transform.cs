@@ -38,12 +38,6 @@ namespace UnityEngine
             set { m_localRotation = (object)m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 lossyScale
         {
             get { return (object)m_parent == null ? m_localScale : Vector3.Scale(m_parent.lossyScale, m_localScale); }
@@ -52,8 +46,6 @@ namespace UnityEngine
         public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
 
         public Vector3 TransformPoint(Vector3 point)
         {
@@ -88,9 +80,10 @@ namespace UnityEngine
 
         // ---- hierarchy ----
 
-        public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
+        public Transform parent { get { return m_parent; } set { SetParent(value); } }
 
-        public void SetParent(Transform parent, bool worldPositionStays = true)
+        // The world position, rotation and scale stay, as with Unity's parent setter.
+        void SetParent(Transform parent)
         {
             if ((object)parent == m_parent) return;
             for (Transform t = parent; (object)t != null; t = t.m_parent)
@@ -106,7 +99,6 @@ namespace UnityEngine
                 if ((object)m_parent != null) m_parent.m_children.Remove(this);
                 m_parent = parent;
                 if ((object)parent != null) parent.m_children.Add(this);
-                if (!worldPositionStays) return;
                 position = pos;
                 rotation = rot;
                 m_localScale = (object)parent == null ? scale : Divide(scale, parent.lossyScale);
@@ -146,7 +138,8 @@ namespace UnityEngine
 
         public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 
-        static Vector3 Divide(Vector3 a, Vector3 b)
+        // Component-wise a / b, 0 where b is 0.
+        internal static Vector3 Divide(Vector3 a, Vector3 b)
         {
             return new Vector3(b.x == 0f ? 0f : a.x / b.x, b.y == 0f ? 0f : a.y / b.y, b.z == 0f ? 0f : a.z / b.z);
         }

@@ -15,8 +15,5 @@ namespace UnityEngine
             this.z = z;
             this.w = w;
         }
-
-        public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0f); }
-        public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
     }
 }
