@@ -55,11 +55,7 @@ namespace uPhysics
 		/// </summary>
 		protected virtual void Awake()
 		{
-			_transformation = GetComponent<uPTransform>();
-			if (_transformation == null)
-			{
-				_transformation = gameObject.AddComponent<uPTransform>();
-			}
+			_transformation = uPTransform.Of(gameObject);
 			_rigidbody = GetComponent<uPRigidbody>();
 			if (shape != null)
 			{

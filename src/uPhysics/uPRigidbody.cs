@@ -56,11 +56,7 @@ namespace uPhysics
 
 		void Awake()
 		{
-			_transformation = GetComponent<uPTransform>();
-			if (_transformation == null)
-			{
-				_transformation = gameObject.AddComponent<uPTransform>();
-			}
+			_transformation = uPTransform.Of(gameObject);
 			UpdateMass();
 		}
 

@@ -93,8 +93,8 @@ namespace uPhysics
 			ContactData contact = NarrowphaseDispatcher.Overlap(a.shape, b.shape);
 			if (contact != null)
 			{
-				a.RaiseCollision(new CollisionResult(a, b, contact));
-				b.RaiseCollision(new CollisionResult(b, a, new ContactData(contact.contactB, contact.contactA, -contact.normal)));
+				a.RaiseCollision(new CollisionResult(b, contact));
+				b.RaiseCollision(new CollisionResult(a, new ContactData(contact.contactB, contact.contactA, -contact.normal)));
 			}
 		}
 

@@ -8,6 +8,15 @@ namespace uPhysics
 	/// </summary>
 	public class uPTransform : MonoBehaviour
 	{
+		/// <summary>
+		/// The object's uPTransform, added when it has none.
+		/// </summary>
+		internal static uPTransform Of(GameObject go)
+		{
+			uPTransform t = go.GetComponent<uPTransform>();
+			return t != null ? t : go.AddComponent<uPTransform>();
+		}
+
 		public Vector3 position
 		{
 			get { return transform.position; }

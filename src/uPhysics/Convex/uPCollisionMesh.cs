@@ -5,7 +5,7 @@ using System.Collections.Generic;
 namespace uPhysics.Convex
 {
 	/// <summary>
-	/// Collision mesh data: vertices local to the collider and triangles (three indices each).
+	/// Collision mesh data: vertices local to the collider.
 	/// </summary>
 	[Serializable]
 	public class uPCollisionMesh
@@ -13,13 +13,9 @@ namespace uPhysics.Convex
 		[SerializeField]
 		private Vector3[] _vertices;
 
-		[SerializeField]
-		private int[] _triangles;
-
-		private uPCollisionMesh(Vector3[] vertices, int[] triangles)
+		private uPCollisionMesh(Vector3[] vertices)
 		{
 			_vertices = vertices;
-			_triangles = triangles;
 		}
 
 		public Vector3[] vertices
@@ -27,26 +23,18 @@ namespace uPhysics.Convex
 			get { return _vertices; }
 		}
 
-		public int[] triangles
-		{
-			get { return _triangles; }
-		}
-
 		/// <summary>
-		/// Copies the mesh's vertices and triangles.
+		/// The mesh's vertices (Mesh.vertices is already a copy).
 		/// </summary>
 		public static uPCollisionMesh Create(Mesh mesh)
 		{
-			Vector3[] vertices = mesh.vertices;
-			int[] triangles = mesh.triangles;
-			return new uPCollisionMesh(vertices != null ? (Vector3[])vertices.Clone() : new Vector3[0],
-				triangles != null ? (int[])triangles.Clone() : new int[0]);
+			return new uPCollisionMesh(mesh.vertices);
 		}
 
 		/// <summary>
-		/// A new mesh that is the convex hull of these vertices: only the hull's corners, with
-		/// outward-wound triangles (incremental hull). Flat or smaller point sets have no volume,
-		/// so they keep their distinct points and get no triangles.
+		/// A new mesh holding only the corners of these vertices' convex hull (incremental hull
+		/// over outward-wound triangles). Flat or smaller point sets have no volume and keep all
+		/// their points.
 		/// </summary>
 		public uPCollisionMesh ComputeConvexHull()
 		{
@@ -61,7 +49,7 @@ namespace uPhysics.Convex
 			int[] start = StartTetrahedron(p, eps);
 			if (start == null)
 			{
-				return new uPCollisionMesh(Distinct(p, eps), new int[0]);
+				return new uPCollisionMesh((Vector3[])p.Clone());
 			}
 
 			List<int[]> faces = new List<int[]>();
@@ -111,26 +99,21 @@ namespace uPhysics.Convex
 				}
 			}
 
-			// Keep only the corners the faces use, renumbered.
-			Dictionary<int, int> index = new Dictionary<int, int>();
-			List<Vector3> vertices = new List<Vector3>();
-			int[] triangles = new int[faces.Count * 3];
-			for (int f = 0; f < faces.Count; f++)
+			// Keep only the corners the faces use.
+			bool[] used = new bool[p.Length];
+			List<Vector3> corners = new List<Vector3>();
+			foreach (int[] f in faces)
 			{
-				for (int k = 0; k < 3; k++)
+				foreach (int k in f)
 				{
-					int old = faces[f][k];
-					int now;
-					if (!index.TryGetValue(old, out now))
+					if (!used[k])
 					{
-						now = vertices.Count;
-						index.Add(old, now);
-						vertices.Add(p[old]);
+						used[k] = true;
+						corners.Add(p[k]);
 					}
-					triangles[f * 3 + k] = now;
 				}
 			}
-			return new uPCollisionMesh(vertices.ToArray(), triangles);
+			return new uPCollisionMesh(corners.ToArray());
 		}
 
 		static long Edge(int a, int b)
@@ -192,28 +175,6 @@ namespace uPhysics.Convex
 				return null;
 			}
 			return new int[] { 0, i1, i2, i3 };
-		}
-
-		static Vector3[] Distinct(Vector3[] p, float eps)
-		{
-			List<Vector3> result = new List<Vector3>();
-			foreach (Vector3 v in p)
-			{
-				bool seen = false;
-				foreach (Vector3 w in result)
-				{
-					if ((v - w).sqrMagnitude <= eps * eps)
-					{
-						seen = true;
-						break;
-					}
-				}
-				if (!seen)
-				{
-					result.Add(v);
-				}
-			}
-			return result.ToArray();
 		}
 	}
 }

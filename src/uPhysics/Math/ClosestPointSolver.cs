@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace uPhysics.Math
 {
 	/// <summary>
-	/// Closest point of a simplex (1 to 4 vertices) to the origin, as barycentric weights.
+	/// Closest point of a tetrahedron to the origin, as barycentric weights.
 	/// </summary>
 	public static class ClosestPointSolver
 	{
@@ -20,29 +20,12 @@ namespace uPhysics.Math
 		};
 
 		/// <summary>
-		/// For a tetrahedron, droppedIndex is the vertex off the nearest face and a, b, c weight
-		/// that face's vertices in _faces order; zero is returned when the origin is inside. With
-		/// fewer vertices droppedIndex is the vertex count and a, b, c weight vertices 0, 1, 2.
+		/// simplex holds the tetrahedron's four vertices. droppedIndex is the vertex off the
+		/// nearest face and a, b, c weight that face's vertices in _faces order; zero is returned
+		/// when the origin is inside.
 		/// </summary>
 		public static Vector3 Solve(List<Vector3> simplex, out int droppedIndex, out float a, out float b, out float c)
 		{
-			int n = simplex.Count;
-			if (n < 4)
-			{
-				droppedIndex = n;
-				a = 1f;
-				b = c = 0f;
-				if (n == 1)
-				{
-					return simplex[0];
-				}
-				if (n == 2)
-				{
-					return Segment(simplex[0], simplex[1], out a, out b);
-				}
-				return Triangle(simplex[0], simplex[1], simplex[2], out a, out b, out c);
-			}
-
 			droppedIndex = 3;
 			a = 1f;
 			b = c = 0f;
@@ -71,8 +54,8 @@ namespace uPhysics.Math
 					c = w;
 				}
 			}
-			// No face has the origin outside it: the origin is inside.
-			return bestSq == float.MaxValue ? Vector3.zero : best;
+			// When no face has the origin outside it, the origin is inside and best stays zero.
+			return best;
 		}
 
 		/// <summary>

@@ -17,7 +17,7 @@ namespace uPhysics.Math
 
 		public static float Dot(this Vector3 a, Vector3 b)
 		{
-			return a.x * b.x + a.y * b.y + a.z * b.z;
+			return Vector3.Dot(a, b);
 		}
 
 		public static Vector3 Cross(this Vector3 a, Vector3 b)
@@ -38,7 +38,7 @@ namespace uPhysics.Math
 		/// </summary>
 		public static Vector3 Scaled(this Vector3 a, Vector3 b)
 		{
-			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+			return Vector3.Scale(a, b);
 		}
 
 		/// <summary>

@@ -21,12 +21,7 @@ namespace uPhysics.Math
 		public static bool Sphere_Box(CollisionShape sphere, CollisionShape box)
 		{
 			SphereShape s = (SphereShape)sphere;
-			BoxShape b = (BoxShape)box;
-			// The sphere centre in box axes, against its nearest point of the box.
-			Vector3 p = Quaternion.Inverse(b.rotation) * (s.center - b.center);
-			Vector3 h = b.localSize * 0.5f;
-			Vector3 q = new Vector3(Mathf.Clamp(p.x, -h.x, h.x), Mathf.Clamp(p.y, -h.y, h.y), Mathf.Clamp(p.z, -h.z, h.z));
-			return (p - q).sqrMagnitude <= s.radius * s.radius;
+			return SqrDistance((BoxShape)box, s.center) <= s.radius * s.radius;
 		}
 
 		public static bool Sphere_Capsule(CollisionShape sphere, CollisionShape capsule)
@@ -114,10 +109,7 @@ namespace uPhysics.Math
 
 		public static bool OriginInBox(CollisionShape shape, Vector3 point)
 		{
-			BoxShape b = (BoxShape)shape;
-			Vector3 p = Quaternion.Inverse(b.rotation) * (point - b.center);
-			Vector3 h = b.localSize * 0.5f;
-			return Mathf.Abs(p.x) <= h.x && Mathf.Abs(p.y) <= h.y && Mathf.Abs(p.z) <= h.z;
+			return SqrDistance((BoxShape)shape, point) <= 0f;
 		}
 
 		public static bool OriginInDecomposition(CollisionShape shape, Vector3 point)
@@ -138,6 +130,18 @@ namespace uPhysics.Math
 		public static bool OriginInConvex(CollisionShape shape, Vector3 point)
 		{
 			return GJK.Overlap(shape, new SphereShape(0f, point, 0f));
+		}
+
+		/// <summary>
+		/// Squared distance from the point to the box, 0 inside it: the point in box axes against
+		/// its nearest point of the box.
+		/// </summary>
+		static float SqrDistance(BoxShape b, Vector3 point)
+		{
+			Vector3 p = Quaternion.Inverse(b.rotation) * (point - b.center);
+			Vector3 h = b.localSize * 0.5f;
+			Vector3 q = new Vector3(Mathf.Clamp(p.x, -h.x, h.x), Mathf.Clamp(p.y, -h.y, h.y), Mathf.Clamp(p.z, -h.z, h.z));
+			return (p - q).sqrMagnitude;
 		}
 
 		static Vector3[] Axes(Quaternion rotation)

@@ -5,7 +5,7 @@ namespace uPhysics.Shapes
 {
 	/// <summary>
 	/// The union of convex parts, one per hull (a convex decomposition). Its centre is the mean of
-	/// the parts' centres, inside the hull of the union.
+	/// all the hull vertices, inside the hull of the union, and the parts are placed from it.
 	/// </summary>
 	public class ComposedConvexShape : CollisionShape
 	{
@@ -13,16 +13,28 @@ namespace uPhysics.Shapes
 
 		public ComposedConvexShape(uPCollisionMesh[] hulls, Vector3 center, float margin) : base(center, margin)
 		{
-			_parts = new ConvexHullShape[hulls.Length];
 			Vector3 sum = Vector3.zero;
+			int count = 0;
+			foreach (uPCollisionMesh hull in hulls)
+			{
+				foreach (Vector3 v in hull.vertices)
+				{
+					sum += v;
+					count++;
+				}
+			}
+			Vector3 mean = count > 0 ? sum / count : Vector3.zero;
+			_localCenter += mean;
+			_parts = new ConvexHullShape[hulls.Length];
 			for (int i = 0; i < hulls.Length; i++)
 			{
-				_parts[i] = new ConvexHullShape(hulls[i], center, margin);
-				sum += _parts[i].localCenter;
-			}
-			if (hulls.Length > 0)
-			{
-				_localCenter = sum / hulls.Length;
+				Vector3[] vertices = hulls[i].vertices;
+				Vector3[] offsets = new Vector3[vertices.Length];
+				for (int k = 0; k < vertices.Length; k++)
+				{
+					offsets[k] = vertices[k] - mean;
+				}
+				_parts[i] = new ConvexHullShape(offsets, _localCenter, margin);
 			}
 		}
 

@@ -1,25 +1,20 @@
 using UnityEngine;
-using uPhysics.Convex;
 
 namespace uPhysics.Shapes
 {
 	/// <summary>
-	/// The convex hull of one collision mesh, whose vertices are local to the collider. Its centre
-	/// is the vertices' mean, so GJK and MPR start from a point inside it.
+	/// One convex part of a decomposition: its vertices as offsets from the shape's centre, in
+	/// the collider's axes. Every part of a ComposedConvexShape shares that shape's centre, so the
+	/// parts turn about one point and stay together. The centre need not lie inside the part: a
+	/// part only reaches the boolean GJK test, which takes it as a first search direction.
 	/// </summary>
 	public class ConvexHullShape : CollisionShape
 	{
 		protected Vector3[] _vertices;
 
-		public ConvexHullShape(uPCollisionMesh hull, Vector3 center, float margin) : base(center, margin)
+		public ConvexHullShape(Vector3[] vertices, Vector3 center, float margin) : base(center, margin)
 		{
-			_vertices = (Vector3[])hull.vertices.Clone();
-			Vector3 mean = Mean(_vertices);
-			_localCenter += mean;
-			for (int i = 0; i < _vertices.Length; i++)
-			{
-				_vertices[i] -= mean;
-			}
+			_vertices = vertices;
 		}
 
 		/// <summary>
@@ -27,33 +22,20 @@ namespace uPhysics.Shapes
 		/// </summary>
 		public override Vector3 SupportMapping(Vector3 direction)
 		{
-			return center + rotation * Farthest(_vertices, Quaternion.Inverse(rotation) * direction);
-		}
-
-		internal static Vector3 Mean(Vector3[] points)
-		{
-			Vector3 sum = Vector3.zero;
-			foreach (Vector3 p in points)
-			{
-				sum += p;
-			}
-			return points.Length > 0 ? sum / points.Length : Vector3.zero;
-		}
-
-		internal static Vector3 Farthest(Vector3[] points, Vector3 direction)
-		{
+			Quaternion r = rotation;
+			Vector3 d = Quaternion.Inverse(r) * direction;
 			Vector3 best = Vector3.zero;
 			float bestDot = float.MinValue;
-			for (int i = 0; i < points.Length; i++)
+			foreach (Vector3 v in _vertices)
 			{
-				float d = Vector3.Dot(points[i], direction);
-				if (d > bestDot)
+				float dot = Vector3.Dot(v, d);
+				if (dot > bestDot)
 				{
-					bestDot = d;
-					best = points[i];
+					bestDot = dot;
+					best = v;
 				}
 			}
-			return best;
+			return center + r * best;
 		}
 	}
 }

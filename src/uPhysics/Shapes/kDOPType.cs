@@ -1,13 +1,10 @@
 namespace uPhysics.Shapes
 {
 	/// <summary>
-	/// Number of planes bounding a k-DOP: 3, 7, 9 or 13 axes, each with a min and a max.
+	/// Number of planes bounding a k-DOP: DOP6 is a min and a max on each of the three axes.
 	/// </summary>
 	public enum kDOPType
 	{
-		DOP6,
-		DOP14,
-		DOP18,
-		DOP26
+		DOP6
 	}
 }
