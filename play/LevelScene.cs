@@ -15,7 +15,7 @@ namespace Play
     /// </summary>
     public static class LevelScene
     {
-        public static readonly string[] Names =
+        static readonly string[] Names =
         {
             "level01", "level02", "level03", "level04", "level05", "level06", "level07", "level08",
             "level09", "level10", "level11", "level12", "level13", "level14", "level15", "level16",
@@ -33,7 +33,7 @@ namespace Play
 
         // Awake order: the world first (GameUI's Awake strips the animations of the "Static"
         // objects; the pedestrian finds her route and the camera at Awake), the UI last.
-        public static void Build(string scene)
+        static void Build(string scene)
         {
             // 1-based level number; 0 for the trial scenes.
             int level = scene.StartsWith("level00") ? 0 : int.Parse(scene.Substring(5));
@@ -123,14 +123,14 @@ namespace Play
                     roots.Add(BuildTruck(false));
                     break;
                 case 6:
-                    roots.Add(BuildRoute("AI_WayPoints", typeof(AIWayPoint), new Vector3(-10f, 0f, 20f), new Vector3(-10f, 0f, 60f), new Vector3(-40f, 0f, 90f)));
+                    roots.Add(BuildRoute(typeof(AIWayPoint), new Vector3(-10f, 0f, 20f), new Vector3(-10f, 0f, 60f), new Vector3(-40f, 0f, 90f)));
                     roots.Add(BuildTruck(true));
                     break;
                 case 14:
                     roots.Add(BuildPool());
                     break;
                 case 16:
-                    roots.Add(BuildRoute("AI_WayPoints", typeof(AIPersonWayPoint), new Vector3(10f, 0f, 20f), new Vector3(10f, 0f, 30f), new Vector3(0f, 0f, 30f)));
+                    roots.Add(BuildRoute(typeof(AIPersonWayPoint), new Vector3(10f, 0f, 20f), new Vector3(10f, 0f, 30f), new Vector3(0f, 0f, 30f)));
                     roots.Add(BuildPedestrian());
                     break;
             }
@@ -160,22 +160,18 @@ namespace Play
             roots.Add(go);
         }
 
-        static GameObject BuildRoute(string name, System.Type pointType, params Vector3[] points)
+        /// <summary>
+        /// The route the level's AI car or pedestrian finds by name: "AI_WayPoints".
+        /// </summary>
+        static GameObject BuildRoute(System.Type pointType, params Vector3[] points)
         {
-            GameObject route = SceneKit.Root(name);
-            for (int i = 0; i < points.Length; i++)
+            GameObject route = SceneKit.Root("AI_WayPoints");
+            foreach (Vector3 position in points)
             {
-                // Trigger boxes on the IsTrigger layer, which the car's sensor rays do not see.
-                GameObject point = SceneKit.Child(route, "WayPoint" + i);
-                point.layer = LayerMask.NameToLayer("IsTrigger");
-                point.transform.position = points[i];
-                point.AddComponent<MeshRenderer>();
-                point.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 4f);
-                point.GetComponent<BoxCollider>().isTrigger = true;
-                point.AddComponent(pointType);
-                if (pointType == typeof(AIPersonWayPoint))
+                Component point = SceneKit.WayPoint(route, position).AddComponent(pointType);
+                if (point is AIPersonWayPoint)
                 {
-                    point.GetComponent<AIPersonWayPoint>().speed = 1f;
+                    ((AIPersonWayPoint)point).speed = 1f;
                 }
             }
             return route;
@@ -188,14 +184,8 @@ namespace Play
         /// </summary>
         static GameObject BuildTruck(bool drives)
         {
-            GameObject go = SceneKit.Root("Truck");
-            go.layer = LayerMask.NameToLayer("AICar");
+            GameObject go = SceneKit.CarBody("Truck", 8000f, new Vector3(3f, 3f, 8f), -0.5f);
             go.transform.position = new Vector3(-10f, 1f, 12f);
-            go.AddComponent<Rigidbody>().mass = 8000f;
-            go.AddComponent<BoxCollider>().size = new Vector3(3f, 3f, 8f);
-            SceneKit.Child(go, "CenterOfMass", 0f, -0.5f);
-            SceneKit.Child(go, "CenterOfTransform");
-            SceneKit.Child(go, "Direction");
 
             GameObject bed = SceneKit.Child(go, "Carriage", 0f, 1.5f);
             GameObject[] soil = new GameObject[3];
@@ -282,9 +272,7 @@ namespace Play
         {
             // The in-game screens are laid out for a 768 high root (the HUD's top row at y 343,
             // the help's 768 high clip and collider).
-            GameObject uiRoot = SceneKit.Root("UI Root");
-            uiRoot.AddComponent<UIRoot>().manualHeight = 768;
-            SceneKit.Child(uiRoot, "Camera").AddComponent<Camera>();
+            GameObject uiRoot = SceneKit.UIRoot(768);
 
             // The on-screen excavator controls: drive stick and arm stick.
             GameObject controllers = SceneKit.Child(uiRoot, "Controllers");
@@ -332,24 +320,17 @@ namespace Play
             return go;
         }
 
-        static GameObject Button(GameObject parent, string name, float x, float y, int width, int height, string sprite)
-        {
-            GameObject go = SceneKit.Button(parent, name, x, y, width, height);
-            go.GetComponent<UISprite>().spriteName = sprite;
-            return go;
-        }
-
         static void BuildMainUI(GameObject gameUI)
         {
             GameObject mgr;
             GameUI_MainUI ui = Panel(gameUI, "MainUI", out mgr).AddComponent<GameUI_MainUI>();
             ui.m_mainUIMgr = mgr;
             // The buttons are placed from the board width by SetMainUIPage.
-            ui.m_pause = Button(mgr, "Pause", 0f, 0f, 80, 80, "Pause");
-            ui.m_taskBtn = Button(mgr, "Task", 0f, 0f, 80, 80, "Task");
-            ui.m_helpBtn = Button(mgr, "Help", 0f, 0f, 80, 80, "Help");
-            ui.m_modeBtn = Button(mgr, "Mode", 0f, 0f, 100, 100, "MoveCN");
-            ui.m_cameraSwitch = Button(mgr, "CameraSwitch", 0f, 0f, 80, 80, "Camera");
+            ui.m_pause = SceneKit.Button(mgr, "Pause", 0f, 0f, 80, 80, "Pause");
+            ui.m_taskBtn = SceneKit.Button(mgr, "Task", 0f, 0f, 80, 80, "Task");
+            ui.m_helpBtn = SceneKit.Button(mgr, "Help", 0f, 0f, 80, 80, "Help");
+            ui.m_modeBtn = SceneKit.Button(mgr, "Mode", 0f, 0f, 100, 100, "MoveCN");
+            ui.m_cameraSwitch = SceneKit.Button(mgr, "CameraSwitch", 0f, 0f, 80, 80, "Camera");
 
             ui.m_timeMgr = SceneKit.Child(mgr, "Time");
             ui.m_timeIcon = SceneKit.Child(ui.m_timeMgr, "Icon", -60f, 0f);
@@ -394,7 +375,7 @@ namespace Play
             board.m_taskBoardBackground = Popping(mgr, "Background", 0f, 0f, 760, 440, "Task_Window");
             board.m_taskTitle = SceneKit.Child(board.m_taskBoardBackground, "Title", 0f, 170f);
             SceneKit.Sprite(board.m_taskTitle, 200, 50, "Task_Window_TitleCN");
-            board.m_taskBoardOK = Button(board.m_taskBoardBackground, "OK", 0f, -170f, 180, 70, "OK-CN");
+            board.m_taskBoardOK = SceneKit.Button(board.m_taskBoardBackground, "OK", 0f, -170f, 180, 70, "OK-CN");
         }
 
         static void BuildHelp(GameObject gameUI)
@@ -406,8 +387,7 @@ namespace Play
             help.m_bg = SceneKit.Child(mgr, "Bg");
             SceneKit.Sprite(help.m_bg, 1363, 768, "Help-Bg");
             help.m_bg.AddComponent<BoxCollider>();
-            SceneKit.Fade(help.m_bg, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(help.m_bg);
+            SceneKit.FadeIn(help.m_bg);
 
             // Three pages side by side in a clipped view, one board wide each.
             help.m_helpItem = SceneKit.Child(mgr, "ScrollView");
@@ -439,7 +419,7 @@ namespace Play
             SceneKit.Sprite(help.m_pageIndicate2, 20, 20, "page-off");
             SceneKit.Sprite(help.m_pageIndicate3, 20, 20, "page-off");
 
-            help.m_return = Button(mgr, "Return", 0f, -343f, 120, 80, "Task-BackCN");
+            help.m_return = SceneKit.Button(mgr, "Return", 0f, -343f, 120, 80, "Task-BackCN");
         }
 
         static void BuildPause(GameObject gameUI)
@@ -448,9 +428,9 @@ namespace Play
             GameUI_Pause pause = Panel(gameUI, "Pause", out mgr).AddComponent<GameUI_Pause>();
             pause.m_pauseMgr = mgr;
             pause.m_pauseTitle = Popping(mgr, "Title", 0f, 150f, 300, 90, "Pause-CN");
-            pause.m_pauseContinueBtn = Button(mgr, "Continue", 0f, 20f, 260, 80, "Continue-CN");
-            pause.m_pauseAgainBtn = Button(mgr, "Again", 0f, -80f, 260, 80, "OnceMore-CN");
-            pause.m_pauseMainBtn = Button(mgr, "Main", 0f, -180f, 260, 80, "Return-Main-CN");
+            pause.m_pauseContinueBtn = SceneKit.Button(mgr, "Continue", 0f, 20f, 260, 80, "Continue-CN");
+            pause.m_pauseAgainBtn = SceneKit.Button(mgr, "Again", 0f, -80f, 260, 80, "OnceMore-CN");
+            pause.m_pauseMainBtn = SceneKit.Button(mgr, "Main", 0f, -180f, 260, 80, "Return-Main-CN");
         }
 
         static void BuildCollider(GameObject gameUI)
@@ -465,8 +445,8 @@ namespace Play
             // The countdown bar shrinks from 365 wide over 10 s.
             crash.m_slider = SceneKit.Child(crash.m_bg, "Slider", -182f, 30f);
             SceneKit.Sprite(crash.m_slider, 365, 30, "Collider-Slider");
-            crash.m_continue = Button(crash.m_bg, "Continue", -120f, -110f, 200, 80, "Continue-Pay-CN");
-            crash.m_exit = Button(crash.m_bg, "Exit", 120f, -110f, 200, 80, "Exit-Pay-CN");
+            crash.m_continue = SceneKit.Button(crash.m_bg, "Continue", -120f, -110f, 200, 80, "Continue-Pay-CN");
+            crash.m_exit = SceneKit.Button(crash.m_bg, "Exit", 120f, -110f, 200, 80, "Exit-Pay-CN");
         }
 
         static void BuildFail(GameObject gameUI)
@@ -476,11 +456,11 @@ namespace Play
             SceneKit.Off(mgr);
             fail.m_failMgr = mgr;
             fail.m_title = Popping(mgr, "Title", 0f, 120f, 400, 120, "GameOver-Title-CN");
-            fail.m_yes = Button(mgr, "Yes", -120f, -80f, 200, 80, "Yes-CN");
-            fail.m_no = Button(mgr, "No", 120f, -80f, 200, 80, "Exit-CN");
+            fail.m_yes = SceneKit.Button(mgr, "Yes", -120f, -80f, 200, 80, "Yes-CN");
+            fail.m_no = SceneKit.Button(mgr, "No", 120f, -80f, 200, 80, "Exit-CN");
             // Placed from the right edge by SetBtnPos.
-            fail.m_share = Button(mgr, "Share", 0f, -300f, 80, 80, "Share");
-            fail.m_comment = Button(mgr, "Comment", 0f, -300f, 80, 80, "Comment");
+            fail.m_share = SceneKit.Button(mgr, "Share", 0f, -300f, 80, 80, "Share");
+            fail.m_comment = SceneKit.Button(mgr, "Comment", 0f, -300f, 80, 80, "Comment");
         }
 
         static void BuildFinish(GameObject gameUI)
@@ -522,11 +502,11 @@ namespace Play
             SceneKit.Label(finish.m_finishScoreLabel);
 
             // Placed from the board edges by SetBtnPos.
-            finish.m_finishOK = Button(mgr, "OK", 0f, -250f, 180, 80, "OK-CN");
-            finish.m_finishAgain = Button(mgr, "Again", 0f, -250f, 180, 80, "GameResult-AgainCN");
-            finish.m_finishNext = Button(mgr, "Next", 0f, -250f, 180, 80, "GameResult-NextCN");
-            finish.m_share = Button(mgr, "Share", 0f, -250f, 80, 80, "Share");
-            finish.m_comment = Button(mgr, "Comment", 0f, -250f, 80, 80, "Comment");
+            finish.m_finishOK = SceneKit.Button(mgr, "OK", 0f, -250f, 180, 80, "OK-CN");
+            finish.m_finishAgain = SceneKit.Button(mgr, "Again", 0f, -250f, 180, 80, "GameResult-AgainCN");
+            finish.m_finishNext = SceneKit.Button(mgr, "Next", 0f, -250f, 180, 80, "GameResult-NextCN");
+            finish.m_share = SceneKit.Button(mgr, "Share", 0f, -250f, 80, 80, "Share");
+            finish.m_comment = SceneKit.Button(mgr, "Comment", 0f, -250f, 80, 80, "Comment");
         }
 
         static void BuildTrial(GameObject gameUI)
@@ -537,14 +517,13 @@ namespace Play
             trial.m_trialMgr = mgr;
             trial.m_bg = SceneKit.Child(mgr, "Bg");
             SceneKit.Sprite(trial.m_bg, 600, 400, "trial-bg");
-            SceneKit.Fade(trial.m_bg, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(trial.m_bg);
+            SceneKit.FadeIn(trial.m_bg);
             trial.m_title = SceneKit.Child(trial.m_bg, "Title", 0f, 140f);
             SceneKit.Sprite(trial.m_title, 300, 60, "trial-title-CN");
             trial.m_money = SceneKit.Child(trial.m_bg, "Money", 0f, 30f);
             SceneKit.Sprite(trial.m_money, 300, 60, "trial-money-CN");
-            trial.m_unlock = Button(trial.m_bg, "Unlock", -120f, -110f, 200, 80, "unlock-CN");
-            trial.m_exit = Button(trial.m_bg, "Exit", 120f, -110f, 200, 80, "Cancel-CN");
+            trial.m_unlock = SceneKit.Button(trial.m_bg, "Unlock", -120f, -110f, 200, 80, "unlock-CN");
+            trial.m_exit = SceneKit.Button(trial.m_bg, "Exit", 120f, -110f, 200, 80, "Cancel-CN");
         }
 
         static void BuildBuyPrompt(GameObject gameUI)
@@ -557,8 +536,8 @@ namespace Play
             SceneKit.Sprite(prompt.m_bg, 1363, 768);
             prompt.m_content = SceneKit.Child(mgr, "Content", 0f, 40f);
             SceneKit.Label(prompt.m_content, "金币不足，是否购买金币？");
-            prompt.m_buy = Button(mgr, "Buy", -120f, -110f, 180, 70, "Buy-CN");
-            prompt.m_cancel = Button(mgr, "Cancel", 120f, -110f, 180, 70, "Cancel-CN");
+            prompt.m_buy = SceneKit.Button(mgr, "Buy", -120f, -110f, 180, 70, "Buy-CN");
+            prompt.m_cancel = SceneKit.Button(mgr, "Cancel", 120f, -110f, 180, 70, "Cancel-CN");
         }
 
         static void BuildPrestige(GameObject gameUI)

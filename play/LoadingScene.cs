@@ -11,16 +11,13 @@ namespace Play
     {
         public static void Build()
         {
-            GameObject uiRoot = SceneKit.Root("UI Root");
-            uiRoot.AddComponent<UIRoot>().manualHeight = 640;
-            SceneKit.Child(uiRoot, "Camera").AddComponent<Camera>();
+            GameObject uiRoot = SceneKit.UIRoot(640);
 
             GameObject go = SceneKit.Child(uiRoot, "Loading");
             Loading loading = go.AddComponent<Loading>();
             GameObject background = SceneKit.Child(go, "Background");
             SceneKit.Sprite(background, 1136, 640);
-            SceneKit.Fade(background, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(background);
+            SceneKit.FadeIn(background);
             loading.m_background = background;
             loading.m_mgr = background;
 

@@ -15,9 +15,7 @@ namespace Play
         // prestige panel after it (it places its back button with the cover's background width).
         public static void Build()
         {
-            GameObject uiRoot = SceneKit.Root("UI Root");
-            uiRoot.AddComponent<UIRoot>().manualHeight = 640;
-            SceneKit.Child(uiRoot, "Camera").AddComponent<Camera>();
+            GameObject uiRoot = SceneKit.UIRoot(640);
 
             GameObject camera3D = SceneKit.Root("Camera3D");
             GameObject models = SceneKit.Root("Excavators");
@@ -64,11 +62,9 @@ namespace Play
 
             // Start and garage are placed by the code; their own sprite fades in and out.
             cover.m_startBtn = SceneKit.Button(btns, "Start", 418f, -188f, 240, 90);
-            SceneKit.Fade(cover.m_startBtn, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(cover.m_startBtn);
+            SceneKit.FadeIn(cover.m_startBtn);
             cover.m_garageBtn = SceneKit.Button(btns, "Garage", 418f, -288f, 240, 90);
-            SceneKit.Fade(cover.m_garageBtn, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(cover.m_garageBtn);
+            SceneKit.FadeIn(cover.m_garageBtn);
 
             // Sound and music rise from below the bottom-left corner (x is set from the width).
             cover.m_sound = SceneKit.Button(btns, "Sound", -518f, -280f, 80, 80);
@@ -107,8 +103,7 @@ namespace Play
             // switches off.
             GameObject background = SceneKit.Child(go, "Background");
             SceneKit.Sprite(background, 1136, 640);
-            SceneKit.Fade(background, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(background);
+            SceneKit.FadeIn(background);
             garage.m_background = background;
             garage.m_mgr = background;
 
@@ -128,12 +123,8 @@ namespace Play
 
             garage.m_backBtn = SceneKit.Button(background, "Back", -498f, -310f, 120, 80);
 
-            garage.m_dibuGold = SceneKit.Child(background, "Gold", 398f, -318f);
-            garage.m_dibuGoldBackground = SceneKit.Child(garage.m_dibuGold, "Background");
-            SceneKit.Sprite(garage.m_dibuGoldBackground, 260, 60);
-            garage.m_dibuGoldBuy = SceneKit.Button(garage.m_dibuGold, "Buy", 100f, 0f, 60, 60);
-            garage.m_dibuGoldNum = SceneKit.Child(garage.m_dibuGold, "Num", -20f, 0f);
-            SceneKit.Label(garage.m_dibuGoldNum, "0");
+            garage.m_dibuGold = BuildGold(background, 398f,
+                out garage.m_dibuGoldBackground, out garage.m_dibuGoldBuy, out garage.m_dibuGoldNum);
             garage.m_dibuGoldNum.AddComponent<NumberChange>();
 
             // The garage item: the excavator's picture as a button, with its selection frame.
@@ -161,8 +152,7 @@ namespace Play
 
             GameObject background = SceneKit.Child(go, "Background");
             SceneKit.Sprite(background, 1136, 640);
-            SceneKit.Fade(background, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(background);
+            SceneKit.FadeIn(background);
             task.m_background = background;
 
             // The buttons that the unlock prompt switches off; the prompts lie outside.
@@ -205,12 +195,8 @@ namespace Play
             task.m_driverLevelLevel = SceneKit.Child(task.m_driverLevelMgr, "Level", 40f, -20f);
             SceneKit.Sprite(task.m_driverLevelLevel, 120, 40);
 
-            task.m_dibuGold = SceneKit.Child(mgr, "Gold", -100f, -318f);
-            task.m_dibuGoldBackground = SceneKit.Child(task.m_dibuGold, "Background");
-            SceneKit.Sprite(task.m_dibuGoldBackground, 260, 60);
-            task.m_dibuGoldBuy = SceneKit.Button(task.m_dibuGold, "Buy", 100f, 0f, 60, 60);
-            task.m_dibuGoldNum = SceneKit.Child(task.m_dibuGold, "Num", -20f, 0f);
-            SceneKit.Label(task.m_dibuGoldNum, "0");
+            task.m_dibuGold = BuildGold(mgr, -100f,
+                out task.m_dibuGoldBackground, out task.m_dibuGoldBuy, out task.m_dibuGoldNum);
 
             // The unlock prompt: its text is filled in by the clicked level.
             task.m_levelPromptMgr = SceneKit.Off(SceneKit.Child(go, "LevelPrompt"));
@@ -233,12 +219,27 @@ namespace Play
             task.m_buypromptCancel = SceneKit.Button(task.m_buyPromptMgr, "Cancel", 120f, -110f, 180, 70);
         }
 
+        /// <summary>
+        /// The gold balance along the bottom edge of the task and garage panels: its background,
+        /// the buy button that opens the gold shop and the number.
+        /// </summary>
+        static GameObject BuildGold(GameObject parent, float x,
+            out GameObject background, out GameObject buy, out GameObject num)
+        {
+            GameObject gold = SceneKit.Child(parent, "Gold", x, -318f);
+            background = SceneKit.Child(gold, "Background");
+            SceneKit.Sprite(background, 260, 60);
+            buy = SceneKit.Button(gold, "Buy", 100f, 0f, 60, 60);
+            num = SceneKit.Child(gold, "Num", -20f, 0f);
+            SceneKit.Label(num, "0");
+            return gold;
+        }
+
         static void BuildModeBoard(NGUI_Task task, GameObject mgr, GameObject prefabs)
         {
             task.m_modeBoardMgr = SceneKit.Child(mgr, "ModeBoard");
             SceneKit.Sprite(task.m_modeBoardMgr, 1136, 460);
-            SceneKit.Fade(task.m_modeBoardMgr, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(task.m_modeBoardMgr);
+            SceneKit.FadeIn(task.m_modeBoardMgr);
             task.m_modeTitle = SceneKit.Child(task.m_modeBoardMgr, "Title", 0f, 200f);
             SceneKit.Sprite(task.m_modeTitle, 300, 60);
             task.m_modeUIGrid = SceneKit.Child(task.m_modeBoardMgr, "Grid", -340f, 0f);
@@ -266,8 +267,7 @@ namespace Play
         {
             task.m_wayBoardMgr = SceneKit.Off(SceneKit.Child(mgr, "WayBoard"));
             SceneKit.Sprite(task.m_wayBoardMgr, 1136, 460);
-            SceneKit.Fade(task.m_wayBoardMgr, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(task.m_wayBoardMgr);
+            SceneKit.FadeIn(task.m_wayBoardMgr);
             task.m_wayScrollWay = SceneKit.Child(task.m_wayBoardMgr, "ScrollView");
             SceneKit.ScrollView(task.m_wayScrollWay, 0f, 0f, 1020f, 400f);
             task.m_wayUIGrid = SceneKit.Child(task.m_wayScrollWay, "Grid", -340f, 0f);
@@ -291,8 +291,7 @@ namespace Play
         {
             GameObject board = SceneKit.Off(SceneKit.Child(mgr, name));
             SceneKit.Sprite(board, 1136, 460);
-            SceneKit.Fade(board, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(board);
+            SceneKit.FadeIn(board);
 
             scrollView = SceneKit.Child(board, "ScrollView");
             SceneKit.ScrollView(scrollView, 0f, 0f, 1000f, 440f);
@@ -376,8 +375,7 @@ namespace Play
             prestige.m_prefabPrestigeItem = row;
 
             prestige.m_backBtn = SceneKit.Button(go, "Back", -478f, -333f, 120, 80);
-            SceneKit.Fade(prestige.m_backBtn, 0f, 1f, 0.3f);
-            SceneKit.PlayTween(prestige.m_backBtn);
+            SceneKit.FadeIn(prestige.m_backBtn);
         }
 
         /// <summary>

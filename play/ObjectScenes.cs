@@ -19,8 +19,7 @@ namespace Play
         }
 
         /// <summary>
-        /// A car at the origin facing +z and its route "AI_WayPoints" (trigger boxes on the
-        /// IsTrigger layer, which the car's sensor rays do not see): straight ahead to a 1 s stop at
+        /// A car at the origin facing +z and its route "AI_WayPoints": straight ahead to a 1 s stop at
         /// 20 km/h, then a right bend, then on. The car finds the route by name at Awake, so it wakes after.
         /// </summary>
         static void BuildAICar()
@@ -30,13 +29,7 @@ namespace Play
             AddWayPoint(route, new Vector3(10f, 0f, 50f), 0f, 40f);
             AddWayPoint(route, new Vector3(10f, 0f, 80f), 0f, 30f);
 
-            GameObject go = SceneKit.Root("AICar");
-            go.layer = LayerMask.NameToLayer("AICar");
-            go.AddComponent<Rigidbody>().mass = 1200f;
-            go.AddComponent<BoxCollider>().size = new Vector3(2f, 1.5f, 4.5f);
-            SceneKit.Child(go, "CenterOfMass", 0f, -0.3f);
-            SceneKit.Child(go, "CenterOfTransform");
-            SceneKit.Child(go, "Direction");
+            GameObject go = SceneKit.CarBody("AICar", 1200f, new Vector3(2f, 1.5f, 4.5f), -0.3f);
 
             // The box just ahead of the bumper that holds the car while something stays in it.
             GameObject cube = SceneKit.Child(go, "SensorCube", 0f, 0.5f);
@@ -52,12 +45,7 @@ namespace Play
 
         static void AddWayPoint(GameObject route, Vector3 position, float waitTime, float maxSpeed)
         {
-            GameObject go = SceneKit.Child(route, "WayPoint" + route.transform.childCount);
-            go.layer = LayerMask.NameToLayer("IsTrigger");
-            go.transform.position = position;
-            go.AddComponent<MeshRenderer>();
-            go.AddComponent<BoxCollider>().size = new Vector3(4f, 4f, 4f);
-            AIWayPoint point = go.AddComponent<AIWayPoint>();
+            AIWayPoint point = SceneKit.WayPoint(route, position).AddComponent<AIWayPoint>();
             point.aiCarWaitTime = waitTime;
             point.aiCarMaxSpeed = maxSpeed;
         }

@@ -13,7 +13,6 @@ namespace Play
     public static class PhysicsScene
     {
         const float Seconds = 3f;
-        const float FrameTime = 0.02f;
 
         static int m_frame;
         static int m_stays;
@@ -31,9 +30,9 @@ namespace Play
             uPLoadBalancer.GetLoadBalancer("Default").OnLoadBalance += delegate { ticks++; };
 
             Track(starts, events);
-            for (m_frame = 1; m_frame <= Mathf.RoundToInt(Seconds / FrameTime); m_frame++)
+            for (m_frame = 1; m_frame <= Mathf.RoundToInt(Seconds / Program.FrameTime); m_frame++)
             {
-                EngineHost.Step(FrameTime);
+                EngineHost.Step(Program.FrameTime);
                 Track(starts, events);
             }
 

@@ -81,8 +81,7 @@ namespace Play
                 case "click":
                     string[] xy = arg.Split(' ');
                     float x, y;
-                    if (xy.Length == 2 && float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
-                        && float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+                    if (xy.Length == 2 && Number(xy[0], out x) && Number(xy[1], out y))
                     {
                         // A point on the screen: what the scripts' own GUI buttons (OnGUI) take.
                         EngineHost.ClickGUI(new Vector2(x, y));
@@ -104,8 +103,7 @@ namespace Play
                     string[] slider = arg.Split(' ');
                     int index;
                     float value;
-                    if (slider.Length == 2 && int.TryParse(slider[0], out index)
-                        && float.TryParse(slider[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))
+                    if (slider.Length == 2 && int.TryParse(slider[0], out index) && Number(slider[1], out value))
                     {
                         EngineHost.SetSlider(index, value);
                         EngineHost.Run(SettleTime, FrameTime);
@@ -123,7 +121,7 @@ namespace Play
                     return true;
                 case "wait":
                     float seconds;
-                    if (float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0f)
+                    if (Number(arg, out seconds) && seconds >= 0f)
                     {
                         EngineHost.Run(seconds, FrameTime);
                     }
@@ -143,15 +141,19 @@ namespace Play
             }
         }
 
+        static bool Number(string word, out float value)
+        {
+            return float.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+        }
+
         /// <summary>
         /// What the engine delivers by name, such as an animation event: "path message [number]".
         /// </summary>
         static void Send(string arg)
         {
             List<string> words = new List<string>(arg.Split(' '));
-            float number;
-            bool hasNumber = words.Count > 2
-                && float.TryParse(words[words.Count - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out number);
+            float number = 0f;
+            bool hasNumber = words.Count > 2 && Number(words[words.Count - 1], out number);
             if (hasNumber)
             {
                 words.RemoveAt(words.Count - 1);
@@ -172,7 +174,7 @@ namespace Play
             if (hasNumber)
             {
                 // The number takes the receiver's parameter type (AddSoil takes a float, CompleteTask an int).
-                object value = float.Parse(arg.Substring(arg.LastIndexOf(' ') + 1), CultureInfo.InvariantCulture);
+                object value = number;
                 foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
                 {
                     foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
@@ -232,8 +234,7 @@ namespace Play
             List<string> words = new List<string>(arg.Split(' '));
             List<float> numbers = new List<float>();
             float number;
-            while (words.Count > 1 && numbers.Count < 2
-                && float.TryParse(words[words.Count - 1], NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+            while (words.Count > 1 && numbers.Count < 2 && Number(words[words.Count - 1], out number))
             {
                 numbers.Insert(0, number);
                 words.RemoveAt(words.Count - 1);
@@ -264,6 +265,16 @@ namespace Play
                 Console.WriteLine("nothing dragged: no active scroll view at \"" + path + "\"");
                 return;
             }
+            DragView(view, dx, dy);
+            EngineHost.Run(SettleTime, FrameTime);
+        }
+
+        /// <summary>
+        /// The finger moves the view by (dx, dy) over ten frames and lets go; the view's
+        /// UICenterOnChild, if any, centres the nearest child.
+        /// </summary>
+        public static void DragView(UIScrollView view, float dx, float dy)
+        {
             const int frames = 10;
             for (int i = 0; i < frames; i++)
             {
@@ -275,7 +286,6 @@ namespace Play
             {
                 center.Recenter();
             }
-            EngineHost.Run(SettleTime, FrameTime);
         }
 
         /// <summary>
@@ -283,7 +293,7 @@ namespace Play
         /// with what the player sees of each: sprite, label text, alpha when faded, off screen,
         /// whether a UI button takes clicks, and whether its audio plays.
         /// </summary>
-        public static string Show(string path)
+        static string Show(string path)
         {
             StringBuilder text = new StringBuilder();
             if (path.Trim().Length == 0)

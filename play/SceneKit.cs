@@ -20,6 +20,17 @@ namespace Play
         }
 
         /// <summary>
+        /// The NGUI root laid out for that screen height, with its UI camera.
+        /// </summary>
+        public static GameObject UIRoot(int manualHeight)
+        {
+            GameObject uiRoot = Root("UI Root");
+            uiRoot.AddComponent<UIRoot>().manualHeight = manualHeight;
+            Child(uiRoot, "Camera").AddComponent<Camera>();
+            return uiRoot;
+        }
+
+        /// <summary>
         /// Switches built roots on in order: their Awakes run in that order, depth first.
         /// </summary>
         public static void Wake(params GameObject[] roots)
@@ -70,10 +81,10 @@ namespace Play
         /// An NGUI image button: a collider the UI camera clicks, a UIButton whose tweenTarget is
         /// the button's own sprite.
         /// </summary>
-        public static GameObject Button(GameObject parent, string name, float x, float y, int width, int height)
+        public static GameObject Button(GameObject parent, string name, float x, float y, int width, int height, string spriteName = "")
         {
             GameObject go = Child(parent, name, x, y);
-            Sprite(go, width, height);
+            Sprite(go, width, height, spriteName);
             go.AddComponent<BoxCollider>().size = new Vector3(width, height, 0f);
             go.AddComponent<UIButton>().tweenTarget = go;
             return go;
@@ -87,6 +98,16 @@ namespace Play
             UIPlayTween play = go.AddComponent<UIPlayTween>();
             play.tweenTarget = go;
             return play;
+        }
+
+        /// <summary>
+        /// Fades in over 0.3 s (and out, played back) with its own UIPlayTween, as the panels'
+        /// backgrounds and boards do.
+        /// </summary>
+        public static void FadeIn(GameObject go)
+        {
+            Fade(go, 0f, 1f, 0.3f);
+            PlayTween(go);
         }
 
         // The tweens below are switched off in the scene: only a UIPlayTween plays them.
@@ -148,6 +169,38 @@ namespace Play
             grid.cellWidth = cellWidth;
             grid.cellHeight = cellHeight;
             return grid;
+        }
+
+        /// <summary>
+        /// A point of an AI route (its children, in order): a 4 m trigger box on the IsTrigger
+        /// layer, which the cars' sensor rays do not see, with the marker mesh the point hides.
+        /// </summary>
+        public static GameObject WayPoint(GameObject route, Vector3 position)
+        {
+            GameObject go = Child(route, "WayPoint" + route.transform.childCount);
+            go.layer = LayerMask.NameToLayer("IsTrigger");
+            go.transform.position = position;
+            go.AddComponent<MeshRenderer>();
+            BoxCollider box = go.AddComponent<BoxCollider>();
+            box.size = new Vector3(4f, 4f, 4f);
+            box.isTrigger = true;
+            return go;
+        }
+
+        /// <summary>
+        /// An AI car's body (a root on the AICar layer): its rigid body and box, and the children
+        /// the AI scripts find by name (CenterOfMass, CenterOfTransform, Direction).
+        /// </summary>
+        public static GameObject CarBody(string name, float mass, Vector3 size, float centerOfMassY)
+        {
+            GameObject go = Root(name);
+            go.layer = LayerMask.NameToLayer("AICar");
+            go.AddComponent<Rigidbody>().mass = mass;
+            go.AddComponent<BoxCollider>().size = size;
+            Child(go, "CenterOfMass", 0f, centerOfMassY);
+            Child(go, "CenterOfTransform");
+            Child(go, "Direction");
+            return go;
         }
 
         /// <summary>

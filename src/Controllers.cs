@@ -7,7 +7,6 @@ using UnityEngine;
 public class Controllers : MonoBehaviour
 {
     public ControlState m_controlState = ControlState.MOVE;
-    public bool m_isShow;
 
     // Hidden through the intro; the task board's OK or the help's return shows them.
     void Start()
@@ -32,7 +31,6 @@ public class Controllers : MonoBehaviour
 
     private void SetShow(bool show)
     {
-        m_isShow = show;
         foreach (Transform child in transform)
         {
             child.gameObject.SetActive(show);

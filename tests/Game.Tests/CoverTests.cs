@@ -1,15 +1,14 @@
 using UnityEngine;
 using Xunit;
 
-public class CoverTests
+public class CoverTests : System.IDisposable
 {
     const string Sound = "UI Root/Cover/Btns/Sound";
     const string Music = "UI Root/Cover/Btns/Music";
 
-    static void StartGame()
+    public void Dispose()
     {
-        EngineHost.Reset();
-        StartGameKeepingSaves();
+        TestGame.End();
     }
 
     // What the player sees on a button: the sprite of its tweenTarget, which the code sets.
@@ -21,7 +20,7 @@ public class CoverTests
     [Fact]
     public void SoundAndMusicTogglesFlipTheirSpritesAndAreKept()
     {
-        StartGame();
+        TestGame.Start();
         AudioSource music = MonoSingleton<NGUI_Sound>.instance.m_audioSource;
         Assert.Equal("Cover-SoundOn", SpriteOf(Sound));
         Assert.Equal("Cover-MusicOn", SpriteOf(Music));
@@ -51,10 +50,10 @@ public class CoverTests
     [Fact]
     public void TheSavedSettingsShowOnTheNextStart()
     {
-        EngineHost.Reset();
+        TestGame.Fresh();
         PlayerPrefs.SetInt("SoundSetting", 0);
         PlayerPrefs.SetInt("MusicSetting", 0);
-        StartGameKeepingSaves();
+        TestGame.OpenMainScene();
 
         Assert.Equal("Cover-SoundOff", SpriteOf(Sound));
         Assert.Equal("Cover-MusicOff", SpriteOf(Music));
@@ -64,24 +63,14 @@ public class CoverTests
     [Fact]
     public void SavedGoldEditedOutsideTheGameReadsAsNone()
     {
-        EngineHost.Reset();
-        EncryptPref.SaveInt("GoldNum", 500);
-        StartGameKeepingSaves();
+        TestGame.Start(("GoldNum", 500));
         Assert.Equal(500, MonoSingleton<GoldNum>.instance.GetGoldNum());
 
-        EngineHost.Reset();
+        TestGame.Fresh();
         EncryptPref.SaveInt("GoldNum", 500);
         PlayerPrefs.SetInt("GoldNum", 99999);
-        StartGameKeepingSaves();
+        TestGame.OpenMainScene();
         Assert.Equal(0, MonoSingleton<GoldNum>.instance.GetGoldNum());
         Assert.Contains(EngineHost.Logs, l => l.Contains("cheating detected"));
-    }
-
-    static void StartGameKeepingSaves()
-    {
-        NGUI_PanelManager.m_isFirstLogin = true;
-        Play.Program.RegisterScenes();
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The level jobs (issue 6) on the built level scenes: loaded as the game loads them
@@ -9,34 +10,22 @@ using Xunit;
 /// </summary>
 public class LevelTests : System.IDisposable
 {
-    // No script failed on the way (the engine logs a script's exception and goes on); then the
-    // game's statics back as a fresh start has them, for the tests that follow.
     public void Dispose()
     {
-        string failure = EngineHost.Logs.Find(l => l.Contains("Exception: "));
-        GameStatics.Reset();
-        Assert.Null(failure);
+        End();
     }
 
     // ---- driving ----
 
-    // Loads the level of that index as the level panel does, after a fresh start.
+    // Loads the level of that index as the level panel does, after a fresh start whose level
+    // panel shows the levels (Normal chosen) on a return to MainScene.
     static void Enter(int index)
     {
         Fresh();
-        GameScene.LoadLevel(index);
-        EngineHost.Run(0.1f);
-    }
-
-    // A fresh start whose level panel shows the levels (Normal chosen) on a return to MainScene.
-    static void Fresh()
-    {
-        EngineHost.Reset();
-        GameStatics.Reset();
-        GameConfig.m_gameLanguage = GameLanguage.CN;
         NGUI_PanelManager.m_isFirstLogin = false;
         NGUI_Task.m_currentTask = ETask.Task;
-        global::Play.Program.RegisterScenes();
+        GameScene.LoadLevel(index);
+        EngineHost.Run(0.1f);
     }
 
     // Into play: the intro, the help (the first time), the task board's OK.
@@ -61,12 +50,6 @@ public class LevelTests : System.IDisposable
     }
 
     // ---- seeing ----
-
-    static bool On(string path) { return GameObject.Find(path) != null; }
-
-    static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
-
-    static string Sprite(string path) { return GameObject.Find(path).GetComponent<UISprite>().spriteName; }
 
     static int Width(string path) { return GameObject.Find(path).GetComponent<UISprite>().width; }
 
@@ -437,11 +420,7 @@ public class LevelTests : System.IDisposable
     [Fact]
     public void TrialRunsTwentySecondsThenOffersAnUnlockBillingDoesNotGrant()
     {
-        Fresh();
-        NGUI_Task.m_currentTask = ETask.Mode;
-        NGUI_PanelManager.m_isFirstLogin = true;
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
+        Start();
         Click("Cover/Btns/Start");
         EngineHost.Run(1.5f);
         Mode card = GameObject.Find(" mode 1").GetComponent<Mode>();

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 /// <summary>
 /// The main-menu jobs (issue 5) on the built MainScene: driven by clicks and frames, checked on
@@ -16,26 +17,12 @@ public class MenuTests : System.IDisposable
     const string Shop = "UI Root/GoldShop";
     const string Dots = Board + "/PageNum/PageNum";
 
-    // No script failed on the way; then the game's statics as at a fresh start.
     public void Dispose()
     {
-        string failure = EngineHost.Logs.Find(l => l.Contains("Exception: "));
-        GameStatics.Reset();
-        Assert.Null(failure);
+        End();
     }
 
     // ---- driving ----
-
-    // A fresh start of the game with what the save holds (EncryptPref keys and values).
-    static void Start(params (string key, int value)[] saved)
-    {
-        EngineHost.Reset();
-        GameStatics.Reset();
-        foreach (var s in saved) EncryptPref.SaveInt(s.key, s.value);
-        Play.Program.RegisterScenes();
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
-    }
 
     // A fresh start, then start and the Normal mode: the level board.
     static void Levels(params (string key, int value)[] saved)
@@ -54,13 +41,7 @@ public class MenuTests : System.IDisposable
     // A finger drag on the level board: the view follows it, then centres the nearest page.
     static void Drag(float dx)
     {
-        UIScrollView view = GameObject.Find(Board + "/ScrollView").GetComponent<UIScrollView>();
-        for (int i = 0; i < 10; i++)
-        {
-            view.MoveRelative(new Vector3(dx / 10f, 0f, 0f));
-            EngineHost.Step();
-        }
-        GameObject.Find(Board + "/ScrollView/Grid").GetComponent<UICenterOnChild>().Recenter();
+        Play.Program.DragView(GameObject.Find(Board + "/ScrollView").GetComponent<UIScrollView>(), dx, 0f);
         EngineHost.Run(0.5f);
     }
 
@@ -72,12 +53,6 @@ public class MenuTests : System.IDisposable
     }
 
     // ---- seeing ----
-
-    static bool On(string path) { return GameObject.Find(path) != null; }
-
-    static string Sprite(string path) { return GameObject.Find(path).GetComponent<UISprite>().spriteName; }
-
-    static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 
     static bool Clickable(string path)
     {
@@ -104,12 +79,9 @@ public class MenuTests : System.IDisposable
     [Fact]
     public void CoverIsLaidOutFromTheScreenWidthWithMusicAndALaterReturnOpensTheLevelPanel()
     {
-        EngineHost.Reset();
+        Fresh();
         EngineHost.SetScreen(960, 640);
-        Play.Program.RegisterScenes();
-        GameStatics.Reset();
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
+        OpenMainScene();
 
         // 960 wide: start and garage right-aligned with their 300 wide panel, the corner buttons
         // 10 and 20 in from the left edge.
@@ -127,8 +99,7 @@ public class MenuTests : System.IDisposable
         // A later return to MainScene (as from a level, Normal chosen): the level panel at once.
         Click(Btns + "Start");
         Click(Modes + "0/Excavator");
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
+        OpenMainScene();
         Assert.False(On("UI Root/Cover"));
         Assert.True(On(Level(0)));
         Assert.False(On(Task + "/Mgr/ModeBoard"));
@@ -208,8 +179,7 @@ public class MenuTests : System.IDisposable
         // Level 10 played: a return to the panel shows its page.
         Click(Level(9) + "/Btn");
         Assert.Equal("level10", Application.loadedLevelName);
-        EngineHost.Load("MainScene");
-        EngineHost.Run(1.5f);
+        OpenMainScene();
         Assert.Equal("1", Page());
         Assert.Equal(-500f, At(Board + "/ScrollView").x);
         Drag(600f);

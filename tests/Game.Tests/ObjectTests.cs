@@ -1,4 +1,3 @@
-using Play;
 using UnityEngine;
 using Xunit;
 
@@ -12,30 +11,15 @@ namespace Game.Tests
     /// </summary>
     public class ObjectTests : System.IDisposable
     {
-        // No script failed on the way (the engine logs a script's exception and goes on); the
-        // game's statics back as a fresh start has them.
         public void Dispose()
         {
-            string failure = EngineHost.Logs.Find(l => l.Contains("Exception: "));
-            FreshStatics();
-            Assert.Null(failure);
+            TestGame.End();
         }
 
-        static void FreshStatics()
-        {
-            NGUI_PanelManager.m_isFirstLogin = true;
-            NGUI_Task.m_currentTask = ETask.Mode;
-            NGUI_GameState.m_gameState = NGUI_EGameState.None;
-            GameConfig.m_gameMode = EGameMode.Normal;
-            Mode.m_currentMode = EMode.Normal;
-            AxisHits.isTrigged = false;
-        }
-
+        // A fresh start into that scene.
         static void Load(string scene)
         {
-            FreshStatics();
-            Program.RegisterScenes();
-            LevelScene.Register();
+            TestGame.Fresh();
             EngineHost.Load(scene);
         }
 
@@ -64,7 +48,6 @@ namespace Game.Tests
         [Fact]
         public void AICarDrivesItsRouteTakingEachPointsOrders()
         {
-            EngineHost.Reset();
             Load("aicar");
             GameObject car = GameObject.Find("AICar");
             AICarEngine engine = car.GetComponent<AICarEngine>();
@@ -115,7 +98,6 @@ namespace Game.Tests
         [Fact]
         public void AICarSteeringClampsAtFullLock()
         {
-            EngineHost.Reset();
             Load("aicar");
             GameObject car = GameObject.Find("AICar");
             AICarEngine engine = car.GetComponent<AICarEngine>();
@@ -132,7 +114,6 @@ namespace Game.Tests
         [Fact]
         public void AICarBrakesForNearSolidObstaclesAndWhatStaysInItsCube()
         {
-            EngineHost.Reset();
             Load("aicar");
             AICarEngine engine = Get<AICarEngine>("AICar");
             GameObject cube = GameObject.Find("AICar/SensorCube");
@@ -172,7 +153,6 @@ namespace Game.Tests
         [Fact]
         public void AICarGoesBackToTheStartAfterGoBackTimeOrLoops()
         {
-            EngineHost.Reset();
             Load("aicar");
             GameObject car = GameObject.Find("AICar");
             AICarEngine engine = car.GetComponent<AICarEngine>();
@@ -210,7 +190,6 @@ namespace Game.Tests
         [Fact]
         public void TruckBedShowsSoilStagesAndLeavesWhenFull()
         {
-            EngineHost.Reset();
             Load("level06");
             EngineHost.Step();
             GameObject truck = GameObject.Find("Truck");
@@ -245,7 +224,6 @@ namespace Game.Tests
         [Fact]
         public void PedestrianWalksHerRouteAndStopsPastTheLast()
         {
-            EngineHost.Reset();
             Load("level16");
             GameObject girl = GameObject.Find("Girl");
             Animator animator = girl.GetComponent<Animator>();
@@ -269,7 +247,6 @@ namespace Game.Tests
         [Fact]
         public void WaypointMarkersSitOnTheExcavatorsFloorAndShowAfterTheIntro()
         {
-            EngineHost.Reset();
             Load("level01");
             EngineHost.Step();
             Transform marker = GameObject.Find("Waypoints/Waypoint0").transform;
@@ -290,7 +267,6 @@ namespace Game.Tests
         [Fact]
         public void ElevatorAndDroppingWaterAnswerTheirMessages()
         {
-            EngineHost.Reset();
             Load("effects");
             EngineHost.Step();
             GameObject go = GameObject.Find("Elevator");
@@ -319,7 +295,6 @@ namespace Game.Tests
         [Fact]
         public void SmallEffectScriptsMoveTheirObjects()
         {
-            EngineHost.Reset();
             Load("effects");
             EngineHost.Step();
             // The body shakes 0.01 down-left and back.
@@ -362,7 +337,6 @@ namespace Game.Tests
         [Fact]
         public void GoldLabelCountsToItsTargetAt100ASecond()
         {
-            EngineHost.Reset();
             Load("effects");
             NumberChange counter = Get<NumberChange>("GoldLabel");
             counter.m_goldNumEnd = 250f;
@@ -378,10 +352,10 @@ namespace Game.Tests
         [Fact]
         public void LoadingScreenScalesToTheBackgroundWidth()
         {
-            EngineHost.Reset();
+            TestGame.Fresh();
             EngineHost.SetScreen(1280, 640);
             global::LoadingScene.curScene = "testui";
-            Load("LoadingScene");
+            EngineHost.Load("LoadingScene");
             EngineHost.Step();
             Assert.Equal(1280, Get<UISprite>("UI Root/Loading/Background").width);
             Vector4 clip = Get<UIPanel>("UI Root/Loading/LoadingLight").baseClipRegion;
@@ -396,7 +370,6 @@ namespace Game.Tests
         [Fact]
         public void LevelStartStripsAnimationsFromStaticObjects()
         {
-            EngineHost.Reset();
             Load("level01");
             Assert.NotNull(GameObject.Find("Scenery").GetComponent<Animation>());
             EngineHost.Step();
@@ -408,7 +381,6 @@ namespace Game.Tests
         [Fact]
         public void TestCubeButtonsPaintAndDigTheTerrainBelow()
         {
-            EngineHost.Reset();
             Load("testcube");
             EngineHost.Step();
             TerrainData data = Terrain.activeTerrain.terrainData;
@@ -427,7 +399,6 @@ namespace Game.Tests
         [Fact]
         public void TestUISlidersSendTheirGroupsValue()
         {
-            EngineHost.Reset();
             Load("testui");
             EngineHost.Step();
             EngineHost.SetSlider(1, 0.25f);
@@ -441,7 +412,6 @@ namespace Game.Tests
         [Fact]
         public void PaymentCallbacksCreditGoldAndShowTheUserID()
         {
-            EngineHost.Reset();
             Load(GameScene.m_mainScene);
             EngineHost.Step();
             GameObject pay = GameObject.Find("PayManager");
@@ -469,7 +439,8 @@ namespace Game.Tests
             Assert.Equal(gold + 6000, MonoSingleton<GoldNum>.instance.GetGoldNum());
 
             // The quality setter inits analytics and billing on every load.
-            Load(GameScene.m_mainScene);
+            TestGame.ResetStatics();
+            EngineHost.Load(GameScene.m_mainScene);
             Assert.Equal(2, EngineHost.Logs.FindAll(l => l == "UMeng init").Count);
             Assert.Same(pay, GameObject.Find("PayManager"));
         }
