@@ -59,6 +59,15 @@ public class uPNarrowphaseTests
         Assert.Equal(0.2f, Depth(c, box, other), 2);
         Assert.Null(NarrowphaseDispatcher.Overlap(box.shape, Make<uPBoxCollider>(new Vector3(1.2f, 0f, 0f)).shape));
 
+        // Centres on one line with the first supports: unit boxes at x = 3 and 3.8.
+        uPCollider left = Make<uPBoxCollider>(new Vector3(3f, 0f, 0f));
+        uPCollider right = Make<uPBoxCollider>(new Vector3(3.8f, 0f, 0f));
+        c = NarrowphaseDispatcher.Overlap(left.shape, right.shape);
+        Near(new Vector3(-1f, 0f, 0f), c.normal);
+        Assert.Equal(0.2f, Depth(c, left, right), 3);
+        Near(new Vector3(0.5f, 0.5f, 0.5f), c.contactA);
+        Near(new Vector3(-0.5f, 0.5f, 0.5f), c.contactB);
+
         uPCollider cylinder = Make<uPCylinderCollider>(new Vector3(0f, 0f, 0.5f));
         other = Make<uPCylinderCollider>(new Vector3(0.9f, 0.3f, 0.5f));
         c = NarrowphaseDispatcher.Overlap(cylinder.shape, other.shape);

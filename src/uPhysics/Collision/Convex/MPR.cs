@@ -55,8 +55,8 @@ namespace uPhysics.Collision.Convex
             {
                 normal = (v1 - v0).normalized;
                 penetration = normal.Dot(b - a);
-                pointA = a;
-                pointB = b;
+                pointA = a - origin;
+                pointB = b - shapeB.center;
                 return true;
             }
 
