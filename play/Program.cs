@@ -11,8 +11,8 @@ namespace Play
     /// The start: does the host's part of the engine. Registers the scene builders, loads
     /// MainScene (or the scene named by the first argument), runs frames at a fixed step and reads commands from standard input:
     /// click &lt;object path&gt; (or &lt;x&gt; &lt;y&gt;), slide &lt;n&gt; &lt;value&gt;, drag &lt;object path&gt; &lt;dx&gt; [&lt;dy&gt;], send &lt;object path&gt;
-    /// &lt;message&gt; [&lt;number&gt;], touch &lt;object path&gt; &lt;object path&gt;, wait &lt;seconds&gt;,
-    /// show [&lt;object path&gt;], quit.
+    /// &lt;message&gt; [&lt;number&gt; or &lt;object path&gt;], touch &lt;object path&gt; &lt;object path&gt;, part &lt;object path&gt;
+    /// &lt;object path&gt;, wait &lt;seconds&gt;, show [&lt;object path&gt;], inspect &lt;object path&gt;, quit.
     /// The game's log goes to standard output through the engine stand-in.
     /// </summary>
     public static class Program
@@ -117,7 +117,10 @@ namespace Play
                     Send(arg);
                     return true;
                 case "touch":
-                    Touch(arg);
+                    Touch(command, arg, "Enter", "Stay");
+                    return true;
+                case "part":
+                    Touch(command, arg, "Exit");
                     return true;
                 case "wait":
                     float seconds;
@@ -133,10 +136,13 @@ namespace Play
                 case "show":
                     Console.Write(Show(arg));
                     return true;
+                case "inspect":
+                    Console.Write(Inspect(arg));
+                    return true;
                 case "quit":
                     return false;
                 default:
-                    Console.WriteLine("commands: click <object path> (or <x> <y> for a GUI button), slide <slider number> <value>, drag <object path> <dx> [<dy>], send <object path> <message> [<number>], touch <object path> <object path>, wait <seconds>, show [<object path>], quit");
+                    Console.WriteLine("commands: click <object path> (or <x> <y> for a GUI button), slide <slider number> <value>, drag <object path> <dx> [<dy>], send <object path> <message> [<number> or <object path>], touch <object path> <object path>, part <object path> <object path>, wait <seconds>, show [<object path>], inspect <object path>, quit");
                     return true;
             }
         }
@@ -147,7 +153,8 @@ namespace Play
         }
 
         /// <summary>
-        /// What the engine delivers by name, such as an animation event: "path message [number]".
+        /// What the engine delivers by name, such as an animation event: "path message [number]",
+        /// or "path message object-path" for a receiver that takes a Transform or a GameObject.
         /// </summary>
         static void Send(string arg)
         {
@@ -158,6 +165,7 @@ namespace Play
             {
                 words.RemoveAt(words.Count - 1);
             }
+            object target = hasNumber ? null : ObjectArgument(words);
             GameObject go = words.Count > 1 ? GameObject.Find(string.Join(" ", words.GetRange(0, words.Count - 1))) : null;
             if (go == null)
             {
@@ -171,15 +179,25 @@ namespace Play
                 Console.WriteLine("not sent: \"" + message + "\" is billing's answer, and billing does not pay here");
                 return;
             }
-            if (hasNumber)
+            Type needed = hasNumber || target != null ? null : NeededParameter(go, message);
+            if (needed != null)
+            {
+                Console.WriteLine("not sent: \"" + message + "\" needs a " + needed.Name + " argument");
+                return;
+            }
+            if (target != null)
+            {
+                go.SendMessage(message, target);
+            }
+            else if (hasNumber)
             {
                 // The number takes the receiver's parameter type (AddSoil takes a float, CompleteTask an int).
                 object value = number;
                 foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
                 {
-                    foreach (MethodInfo m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                    foreach (MethodInfo m in Receivers(b, message))
                     {
-                        if (m.Name == message && m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsPrimitive)
+                        if (m.GetParameters().Length == 1 && m.GetParameters()[0].ParameterType.IsPrimitive)
                         {
                             value = Convert.ChangeType(value, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture);
                         }
@@ -195,10 +213,77 @@ namespace Play
         }
 
         /// <summary>
-        /// Two objects meet: both get OnTriggerEnter when either collider is a trigger, else
-        /// OnCollisionEnter. "path path" (paths without spaces).
+        /// A script's methods of that name, its own class's and its bases'.
         /// </summary>
-        static void Touch(string arg)
+        static List<MethodInfo> Receivers(MonoBehaviour b, string message)
+        {
+            List<MethodInfo> found = new List<MethodInfo>();
+            for (Type t = b.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
+            {
+                foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (m.Name == message)
+                    {
+                        found.Add(m);
+                    }
+                }
+            }
+            return found;
+        }
+
+        /// <summary>
+        /// When the last words name an active object and the words before them an object and a
+        /// message whose receiver takes a Transform or a GameObject, that object as the receiver
+        /// takes it; the words are cut to "path message".
+        /// </summary>
+        static object ObjectArgument(List<string> words)
+        {
+            for (int i = 1; i < words.Count - 1; i++)
+            {
+                GameObject go = GameObject.Find(string.Join(" ", words.GetRange(0, i)));
+                GameObject argument = GameObject.Find(string.Join(" ", words.GetRange(i + 1, words.Count - i - 1)));
+                if (go == null || argument == null)
+                {
+                    continue;
+                }
+                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+                {
+                    foreach (MethodInfo m in Receivers(b, words[i]))
+                    {
+                        ParameterInfo[] ps = m.GetParameters();
+                        if (ps.Length == 1 && (ps[0].ParameterType == typeof(Transform) || ps[0].ParameterType == typeof(GameObject)))
+                        {
+                            words.RemoveRange(i + 1, words.Count - i - 1);
+                            return ps[0].ParameterType == typeof(Transform) ? (object)argument.transform : argument;
+                        }
+                    }
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The parameter type of a receiver that cannot be called without an argument (none of
+        /// its script's methods of that name takes none), or null.
+        /// </summary>
+        static Type NeededParameter(GameObject go, string message)
+        {
+            foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+            {
+                List<MethodInfo> methods = Receivers(b, message);
+                if (methods.Count > 0 && !methods.Exists(m => m.GetParameters().Length == 0))
+                {
+                    return methods[0].GetParameters()[0].ParameterType;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Two objects meet or part: both get OnTrigger&lt;phase&gt; for each phase when either
+        /// collider is a trigger, else OnCollision&lt;phase&gt;. "path path" (paths without spaces).
+        /// </summary>
+        static void Touch(string command, string arg, params string[] phases)
         {
             string[] paths = arg.Split(' ');
             GameObject a = paths.Length == 2 ? GameObject.Find(paths[0]) : null;
@@ -207,21 +292,25 @@ namespace Play
             Collider cb = b != null ? b.GetComponent<Collider>() : null;
             if (ca == null || cb == null)
             {
-                Console.WriteLine("touch needs two active objects with colliders: touch <object path> <object path>");
+                Console.WriteLine(command + " needs two active objects with colliders: " + command + " <object path> <object path>");
                 return;
             }
-            if (ca.isTrigger || cb.isTrigger)
+            foreach (string phase in phases)
             {
-                EngineHost.Trigger("OnTriggerEnter", a, cb);
-                EngineHost.Trigger("OnTriggerEnter", b, ca);
+                if (ca.isTrigger || cb.isTrigger)
+                {
+                    EngineHost.Trigger("OnTrigger" + phase, a, cb);
+                    EngineHost.Trigger("OnTrigger" + phase, b, ca);
+                }
+                else
+                {
+                    Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
+                    EngineHost.Collide("OnCollision" + phase, a, ca, cb, point);
+                    EngineHost.Collide("OnCollision" + phase, b, cb, ca, point);
+                }
             }
-            else
-            {
-                Vector3 point = (a.transform.position + b.transform.position) * 0.5f;
-                EngineHost.Collide("OnCollisionEnter", a, ca, cb, point);
-                EngineHost.Collide("OnCollisionEnter", b, cb, ca, point);
-            }
-            EngineHost.Run(SettleTime, FrameTime);
+            // One frame, so that a short effect (a waypoint's 1 s hold) is seen; wait runs on.
+            EngineHost.Step(FrameTime);
         }
 
         /// <summary>
@@ -370,6 +459,137 @@ namespace Play
                 {
                     Show(child, depth + 1, alpha, text);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The object's world position, rotation (Euler angles) and scale, then a line per
+        /// component with its public fields (static ones too) and properties that hold plain
+        /// values; an Animator adds its parameters as set, a Terrain the lowest point of its
+        /// heightmap and how many cells of each alphamap layer above the first weigh 0.5 or more.
+        /// </summary>
+        static string Inspect(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go == null)
+            {
+                return "no active object at \"" + path + "\"\n";
+            }
+            Transform t = go.transform;
+            StringBuilder text = new StringBuilder(go.name);
+            text.Append("  position=").Append(Value(t.position)).Append("  rotation=").Append(Value(t.rotation.eulerAngles));
+            text.Append("  scale=").Append(Value(t.lossyScale)).Append('\n');
+            foreach (Component c in go.GetComponents<Component>())
+            {
+                text.Append("  ").Append(c.GetType().Name);
+                foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy))
+                {
+                    Member(f.Name, f.FieldType, () => f.GetValue(c), text);
+                }
+                foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    if (p.GetGetMethod() != null && p.GetIndexParameters().Length == 0)
+                    {
+                        Member(p.Name, p.PropertyType, () => p.GetValue(c), text);
+                    }
+                }
+                if (c is Animator)
+                {
+                    // The stand-in keeps the parameters in a private table; reflection reads it.
+                    FieldInfo table = typeof(Animator).GetField("m_parameters", BindingFlags.NonPublic | BindingFlags.Instance);
+                    foreach (KeyValuePair<string, object> parameter in (Dictionary<string, object>)table.GetValue(c))
+                    {
+                        text.Append("  ").Append(parameter.Key).Append('=').Append(Value(parameter.Value));
+                    }
+                }
+                if (c is Terrain && ((Terrain)c).terrainData != null)
+                {
+                    InspectTerrain(t, ((Terrain)c).terrainData, text);
+                }
+                text.Append('\n');
+            }
+            return text.ToString();
+        }
+
+        // "  name=value" when the value is a number, bool, string, enum, vector, quaternion or colour.
+        static void Member(string name, Type type, Func<object> read, StringBuilder text)
+        {
+            if (!(type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(Vector2) || type == typeof(Vector3)
+                || type == typeof(Quaternion) || type == typeof(Color)))
+            {
+                return;
+            }
+            try
+            {
+                text.Append("  ").Append(name).Append('=').Append(Value(read()));
+            }
+            catch (TargetInvocationException)
+            {
+                // A property that cannot be read on this object is left out.
+            }
+        }
+
+        static string Value(object value)
+        {
+            if (value is float || value is double)
+            {
+                return Convert.ToDouble(value).ToString("0.####", CultureInfo.InvariantCulture);
+            }
+            if (value is Vector2)
+            {
+                Vector2 v = (Vector2)value;
+                return "(" + Value(v.x) + ", " + Value(v.y) + ")";
+            }
+            if (value is Vector3)
+            {
+                Vector3 v = (Vector3)value;
+                return "(" + Value(v.x) + ", " + Value(v.y) + ", " + Value(v.z) + ")";
+            }
+            if (value is Quaternion)
+            {
+                Quaternion q = (Quaternion)value;
+                return "(" + Value(q.x) + ", " + Value(q.y) + ", " + Value(q.z) + ", " + Value(q.w) + ")";
+            }
+            if (value is Color)
+            {
+                Color c = (Color)value;
+                return "(" + Value(c.r) + ", " + Value(c.g) + ", " + Value(c.b) + ", " + Value(c.a) + ")";
+            }
+            return value == null ? "null" : value is string ? "\"" + value + "\"" : value.ToString();
+        }
+
+        // The heightmap's lowest point in the world, and the cells each layer above the first carries.
+        static void InspectTerrain(Transform t, TerrainData data, StringBuilder text)
+        {
+            int width = data.heightmapWidth, height = data.heightmapHeight;
+            float[,] heights = data.GetHeights(0, 0, width, height);
+            int lowX = 0, lowZ = 0;
+            for (int z = 0; z < height; z++)
+            {
+                for (int x = 0; x < width; x++)
+                {
+                    if (heights[z, x] < heights[lowZ, lowX])
+                    {
+                        lowX = x;
+                        lowZ = z;
+                    }
+                }
+            }
+            Vector3 size = data.size;
+            Vector3 low = t.position + new Vector3(lowX * size.x / (width - 1), heights[lowZ, lowX] * size.y, lowZ * size.z / (height - 1));
+            text.Append("  lowest point=").Append(Value(low));
+            float[,,] maps = data.GetAlphamaps(0, 0, data.alphamapWidth, data.alphamapHeight);
+            for (int layer = 1; layer < data.alphamapLayers; layer++)
+            {
+                int cells = 0;
+                for (int z = 0; z < data.alphamapHeight; z++)
+                {
+                    for (int x = 0; x < data.alphamapWidth; x++)
+                    {
+                        cells += maps[z, x, layer] >= 0.5f ? 1 : 0;
+                    }
+                }
+                text.Append("  layer ").Append(layer).Append(" cells=").Append(cells);
             }
         }
 
