@@ -537,25 +537,28 @@ namespace Play
             }
             if (value is Vector2)
             {
-                Vector2 v = (Vector2)value;
-                return "(" + Value(v.x) + ", " + Value(v.y) + ")";
+                return Tuple(((Vector2)value).x, ((Vector2)value).y);
             }
             if (value is Vector3)
             {
-                Vector3 v = (Vector3)value;
-                return "(" + Value(v.x) + ", " + Value(v.y) + ", " + Value(v.z) + ")";
+                return Tuple(((Vector3)value).x, ((Vector3)value).y, ((Vector3)value).z);
             }
             if (value is Quaternion)
             {
                 Quaternion q = (Quaternion)value;
-                return "(" + Value(q.x) + ", " + Value(q.y) + ", " + Value(q.z) + ", " + Value(q.w) + ")";
+                return Tuple(q.x, q.y, q.z, q.w);
             }
             if (value is Color)
             {
                 Color c = (Color)value;
-                return "(" + Value(c.r) + ", " + Value(c.g) + ", " + Value(c.b) + ", " + Value(c.a) + ")";
+                return Tuple(c.r, c.g, c.b, c.a);
             }
             return value == null ? "null" : value is string ? "\"" + value + "\"" : value.ToString();
+        }
+
+        static string Tuple(params float[] parts)
+        {
+            return "(" + string.Join(", ", Array.ConvertAll(parts, part => Value(part))) + ")";
         }
 
         // The heightmap's lowest point in the world, and the cells each layer above the first carries.
