@@ -7,6 +7,7 @@ public class Movement : MonoBehaviour
 {
 	private Vector3 _moveDirection;
 	private uPhysics.uPTransform _transform;
+	private uPhysics.uPLoadBalancer _balancer;
 	public float speed = 1f;
 	
 	void Start () 
@@ -25,9 +26,16 @@ public class Movement : MonoBehaviour
 		_moveDirection = new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), Random.Range(-1f, 1f)).normalized;
 		
 		// Each tick moves the object by speed units, so speed 1 is one unit per tick.
-		uPhysics.uPLoadBalancer.GetLoadBalancer("Default").OnLoadBalance += MoveObject;
+		_balancer = uPhysics.uPLoadBalancer.GetLoadBalancer("Default");
+		_balancer.OnLoadBalance += MoveObject;
 	}
 	
+	void OnDestroy()
+	{
+		if (_balancer != null)
+			_balancer.OnLoadBalance -= MoveObject;
+	}
+
 	void MoveObject() 
 	{
 		_transform.position += _moveDirection * speed;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using uPhysics.Collision;
-using uPhysics.Shapes;
 
 namespace uPhysics
 {
@@ -82,14 +81,6 @@ namespace uPhysics
 			a.RaiseTrigger(b, stage);
 			b.RaiseTrigger(a, stage);
 
-			// The dedicated sphere tests take the sphere first (the dispatcher would otherwise
-			// answer from b's side).
-			if (b.shape.GetType() == typeof(SphereShape) && a.shape.GetType() != typeof(SphereShape))
-			{
-				uPCollider t = a;
-				a = b;
-				b = t;
-			}
 			ContactData contact = NarrowphaseDispatcher.Overlap(a.shape, b.shape);
 			if (contact != null)
 			{

@@ -144,10 +144,11 @@ namespace uPhysics.Collision
 			var a2 = delta.sqrMagnitude;
 
 			// A negative discriminant gives NaN, so the test below fails and null is returned. A
-			// start that already overlaps (c < 0) gives a negative t and still counts as a hit.
+			// start that already overlaps (c < 0) gives a negative t and still counts as a hit; a
+			// negative t from a start apart means the spheres move away and never touch.
 			var ts = (-b2 - Mathf.Sqrt(b2 * b2 - a2 * c)) / a2;
 
-			if (ts <= 1)
+			if (ts <= 1 && (ts >= 0 || c < 0))
 			{
 				displacement = displacement + delta*ts;
                 var tempdelta = (displacement - position).normalized;
@@ -189,9 +190,9 @@ namespace uPhysics.Collision
                 return _narrowPhase[keySpare].Overlap(a, b);
 
             // The pair was registered in the other order. Arguments are swapped so the test gets
-            // its expected types, and the result is from b's point of view.
+            // its expected types, and the result is turned back to a's point of view.
             if (_narrowPhase.ContainsKey(keyRearrange))
-                return _narrowPhase[keyRearrange].Overlap(b, a);
+                return Swapped(_narrowPhase[keyRearrange].Overlap(b, a));
 
             // Pairs with no dedicated test fall back to the general convex test.
             return ConvexConvex.Overlap(a, b);
@@ -204,10 +205,16 @@ namespace uPhysics.Collision
             if (_narrowPhase.ContainsKey(keySpare))
                 return _narrowPhase[keySpare].Sweep(a, b, delta);
 
+            // Swapped, b moves by -delta relative to a.
             if (_narrowPhase.ContainsKey(keyRearrange))
-                return _narrowPhase[keyRearrange].Sweep(b, a, delta);
+                return Swapped(_narrowPhase[keyRearrange].Sweep(b, a, -delta));
 
             return ConvexConvex.Sweep(a, b, delta);
+        }
+
+        static ContactData Swapped(ContactData data)
+        {
+            return data == null ? null : new ContactData(data.contactB, data.contactA, -data.normal);
         }
 
         static void GetKeyHash(CollisionShape a, CollisionShape b, out ulong hash1, out ulong hash2)

@@ -78,6 +78,13 @@ public class uPColliderTests
         {
             Assert.Equal(10f, Vector3.Distance(start[i], root.GetChild(i).position), 3);
         }
+
+        // A destroyed one is no longer moved by the ticks.
+        Transform gone = root.GetChild(0);
+        Vector3 at = gone.position;
+        Object.Destroy(gone.gameObject);
+        Steps(50);
+        Assert.Equal(at, gone.position);
     }
 
     static void Steps(int frames)

@@ -44,5 +44,12 @@ public class uPContactConstraintTests
         uPNarrowphaseTests.Near(new Vector3(separatingSpeed / 2f, 0f, 0f), bodyB.GetVelocityAtRelativePoint(Vector3.zero));
         // Out of the 0.5 overlap to within the solver's tolerance.
         Assert.InRange(b.transform.position.x - a.transform.position.x, 1.99f, 2f);
+
+        // Recycled and built for a new pair, it holds only the new contact.
+        uPCollider c = Body(a.transform.position + new Vector3(0f, 1.5f, 0f), 0.4f, combine, Vector3.zero);
+        contact.Recycle();
+        contact.BuildContact(NarrowphaseDispatcher.Overlap(a.shape, c.shape), a.shape, c.shape, bodyA, c.GetComponent<uPRigidbody>());
+        Assert.Single(contact.points);
+        uPNarrowphaseTests.Near(Vector3.up, contact.points[0].offsetA);
     }
 }

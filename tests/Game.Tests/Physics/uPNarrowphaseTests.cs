@@ -46,6 +46,31 @@ public class uPNarrowphaseTests
         // The capsule's point (0, 0, 0.9), from its centre.
         Near(new Vector3(0f, -0.3f, -0.5f), c.contactB);
         Assert.Null(NarrowphaseDispatcher.Overlap(a.shape, Make<uPCapsuleCollider>(new Vector3(0f, 0.3f, 1.6f)).shape));
+        // Asked capsule first, the same contact is answered from the capsule's side.
+        c = NarrowphaseDispatcher.Overlap(capsule.shape, a.shape);
+        Near(new Vector3(0f, 0f, 1f), c.normal);
+        Near(new Vector3(0f, -0.3f, -0.5f), c.contactA);
+        Near(new Vector3(0f, 0f, 1f), c.contactB);
+    }
+
+    [Fact]
+    public void SweepsMeetOnlyWhatTheMoveReaches()
+    {
+        EngineHost.Reset();
+        uPCollider a = Make<uPSphereCollider>(Vector3.zero);
+        uPCollider b = Make<uPSphereCollider>(new Vector3(5f, 0f, 0f));
+        // Moving 10 toward b, a touches it at x = 3; moving away it never does.
+        ContactData c = NarrowphaseDispatcher.Sweep(a.shape, b.shape, new Vector3(10f, 0f, 0f));
+        Near(new Vector3(-1f, 0f, 0f), c.normal);
+        Near(new Vector3(1f, 0f, 0f), c.contactA);
+        Assert.Null(NarrowphaseDispatcher.Sweep(a.shape, b.shape, new Vector3(-10f, 0f, 0f)));
+
+        // A capsule 3 away moving 2 toward the sphere meets it, answered from the capsule's side.
+        uPCollider capsule = Make<uPCapsuleCollider>(new Vector3(0f, 0.3f, 3f));
+        c = NarrowphaseDispatcher.Sweep(capsule.shape, a.shape, new Vector3(0f, 0f, -2f));
+        Near(new Vector3(0f, 0f, 1f), c.normal);
+        Near(new Vector3(0f, -0.3f, -0.5f), c.contactA);
+        Near(new Vector3(0f, 0f, 1f), c.contactB);
     }
 
     [Fact]

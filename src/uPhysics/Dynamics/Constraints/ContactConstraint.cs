@@ -227,7 +227,7 @@ namespace uPhysics.Dynamics.Constraints
 			Vector3 velB = _rigidbodyB.isMovable ? _rigidbodyB._force * deltaTime * _rigidbodyB._mass.massInverse : Vector3.zero;
 			// Only the closing part (at most zero) is kept. It is subtracted from the normal
 			// velocity so force-driven approach does not feed the bounce.
-			float bodyClose = Mathf.Min(Vector3Extension.Dot(_normal, velA + velB), 0);
+			float bodyClose = Mathf.Min(Vector3Extension.Dot(_normal, velA - velB), 0);
 
 			for (int i = 0; i < _count; i++)
 			{
@@ -386,6 +386,7 @@ namespace uPhysics.Dynamics.Constraints
 			base.Recycle();
 			_normal = Vector3.zero;
 			_count = 0;
+			_points.Clear();
 			_restitution = _friction = 0.0f;
 			_colliderA = _colliderB = null;
 			isCollisionSuppressed = false;
