@@ -142,8 +142,8 @@ public class AICarEngine : MonoBehaviour {
 			wRL.motorTorque = 0;
 			wRR.motorTorque = 0;
 			
-			// Applies a brake torque of 1, not brakeMax, so this only holds the car lightly.
-			WheelBrake( 1 );
+			// Full brake, as a brake input of 1 gives, so the car stops.
+			WheelBrake( brakeMax );
 		}
 
 	}

@@ -231,6 +231,7 @@ public class AIPersonController : MonoBehaviour {
 
 				isFailure = true;
 				followCamera.ShowToPersonDead( transform.FindChild("Show"), 5 );
+				break;
 			}
 		}
 	}

@@ -31,35 +31,34 @@ public class GamePrestige : MonoSingleton<GamePrestige>
             case PrestigeCategory.MoveDistance:
             	MonoSingleton<MoveDistance>.instance.m_distance += data.m_distance;
 
-                // Tiers are half-open ranges, so a single update awards only the tier the new
-                // total falls in. Jumping from 90 to 600 awards Move500 but not Move100.
-                if (MonoSingleton<MoveDistance>.instance.m_distance >= 100 && MonoSingleton<MoveDistance>.instance.m_distance < 500)
+                // Every tier the total has reached is awarded, so jumping from 90 to 600 awards
+                // Move100 and Move500; CompletePrestige awards each only once.
+                if (MonoSingleton<MoveDistance>.instance.m_distance >= 100)
                 {
                     CompletePrestige(PrestigeCategory.MoveDistance, EPrestige.Move100);
                 }
 
-                if (MonoSingleton<MoveDistance>.instance.m_distance >= 500 && MonoSingleton<MoveDistance>.instance.m_distance < 1000)
+                if (MonoSingleton<MoveDistance>.instance.m_distance >= 500)
                 {
                     CompletePrestige(PrestigeCategory.MoveDistance, EPrestige.Move500);
                 }
 
-                if (MonoSingleton<MoveDistance>.instance.m_distance >= 1000 && MonoSingleton<MoveDistance>.instance.m_distance < 2000)
+                if (MonoSingleton<MoveDistance>.instance.m_distance >= 1000)
                 {
                     CompletePrestige(PrestigeCategory.MoveDistance, EPrestige.Move1000);
                 }
 
-                if (MonoSingleton<MoveDistance>.instance.m_distance >= 2000 && MonoSingleton<MoveDistance>.instance.m_distance < 5000)
+                if (MonoSingleton<MoveDistance>.instance.m_distance >= 2000)
                 {
                     CompletePrestige(PrestigeCategory.MoveDistance, EPrestige.Move2000);
                 }
 
-                if (MonoSingleton<MoveDistance>.instance.m_distance >= 5000 && MonoSingleton<MoveDistance>.instance.m_distance < 50000)
+                if (MonoSingleton<MoveDistance>.instance.m_distance >= 5000)
                 {
                     CompletePrestige(PrestigeCategory.MoveDistance, EPrestige.Move5000);
                 }
 
-                // Strictly greater than 50000; a total of exactly 50000 matches no tier.
-                if (MonoSingleton<MoveDistance>.instance.m_distance > 50000)
+                if (MonoSingleton<MoveDistance>.instance.m_distance >= 50000)
                 {
                     CompletePrestige(PrestigeCategory.MoveDistance, EPrestige.Move50000);
                 }
@@ -79,32 +78,31 @@ public class GamePrestige : MonoSingleton<GamePrestige>
             case PrestigeCategory.WaTuHowMuch:
                 MonoSingleton<WaTuAmount>.instance.m_amount += data.m_amount;
 
-                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 3 && MonoSingleton<WaTuAmount>.instance.m_amount < 5)
+                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 3)
                 {
                     CompletePrestige(PrestigeCategory.WaTuHowMuch, EPrestige.Dig3);
                 }
 
-                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 5 && MonoSingleton<WaTuAmount>.instance.m_amount < 10)
+                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 5)
                 {
                     CompletePrestige(PrestigeCategory.WaTuHowMuch, EPrestige.Dig5);
                 }
 
-                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 10 && MonoSingleton<WaTuAmount>.instance.m_amount < 20)
+                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 10)
                 {
                     CompletePrestige(PrestigeCategory.WaTuHowMuch, EPrestige.Dig10);
                 }
 
-                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 20 && MonoSingleton<WaTuAmount>.instance.m_amount < 50)
+                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 20)
                 {
                     CompletePrestige(PrestigeCategory.WaTuHowMuch, EPrestige.Dig20);
                 }
 
-                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 50 && MonoSingleton<WaTuAmount>.instance.m_amount < 500)
+                if (MonoSingleton<WaTuAmount>.instance.m_amount >= 50)
                 {
                     CompletePrestige(PrestigeCategory.WaTuHowMuch, EPrestige.Dig50);
                 }
 
-                // The top digging tier has no upper bound, unlike the others.
                 if (MonoSingleton<WaTuAmount>.instance.m_amount >= 500)
                 {
                     CompletePrestige(PrestigeCategory.WaTuHowMuch, EPrestige.Dig500);

@@ -7,16 +7,16 @@ public static class GameScene
 	public static string m_gameScene = "level";
     public static void LoadLevel(int index) {
         Debug.Log(" currentIndex " + index);
-        // Rejects only indexes above the count, so an index equal to the count still passes.
-        if (Mode.m_currentMode == EMode.Normal && index > GameConfig.m_middleSceneNum)
+        // Rejects indexes from the count on: levels are 0 to count - 1.
+        if (Mode.m_currentMode == EMode.Normal && index >= GameConfig.m_middleSceneNum)
         {
             return;
         }
-        if (Mode.m_currentMode == EMode.Mini && index > GameConfig.m_miniSceneNum)
+        if (Mode.m_currentMode == EMode.Mini && index >= GameConfig.m_miniSceneNum)
         {
 			return;
 		}
-		if(Mode.m_currentMode == EMode.Huge && index > GameConfig.m_hugeSceneNum)
+		if(Mode.m_currentMode == EMode.Huge && index >= GameConfig.m_hugeSceneNum)
 		{
 			return;
 		}

@@ -18,8 +18,8 @@ public class GameStars : MonoSingleton<GameStars>
 	public string[] m_hugeSceneKeyStr = new string[GameConfig.m_hugeSceneNum];
 	public bool IsGet80Stars ()
 	{
-		// True only for an exact total of 80, not for 80 or more.
-		return GetAllStars() == 80;
+		// True from a total of 80 on, so a result that jumps past 80 still counts.
+		return GetAllStars() >= 80;
 	}
 
 	public int GetNormalStars()

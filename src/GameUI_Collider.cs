@@ -64,10 +64,10 @@ public class GameUI_Collider : MonoSingleton<GameUI_Collider> {
 
     public void payComplete()
     {
-        Time.timeScale=1;
         NGUI_GameState.m_gameState = NGUI_EGameState.InGame;
         m_sliderTime = 0;
         Hide();
+        Time.timeScale=1;
         ResetPointManager.Instance().ResetPoint();
     }
     public bool Buy() {

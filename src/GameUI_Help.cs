@@ -108,7 +108,7 @@ public class GameUI_Help : MonoSingleton<GameUI_Help> {
     }
 
     public void SetBgBoxCollider() {
-        m_bg.GetComponent<BoxCollider>().size = new Vector3(0, 768, 0);
+        m_bg.GetComponent<BoxCollider>().size = new Vector3(MonoSingleton<GameUI>.instance.m_backgroundWidth, 768, 0);
     }
 
     /// <summary>

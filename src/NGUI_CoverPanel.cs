@@ -44,6 +44,7 @@ public class NGUI_CoverPanel : UI_PanelSingleton<NGUI_CoverPanel>
         base.Start();
         // Only the first arrival in this session shows the cover; later loads of the scene start
         // hidden and go straight to the task state below.
+        bool firstLogin = NGUI_PanelManager.m_isFirstLogin;
         if (NGUI_PanelManager.m_isFirstLogin)
         {
             Show();
@@ -93,9 +94,9 @@ public class NGUI_CoverPanel : UI_PanelSingleton<NGUI_CoverPanel>
         // Routes tampering detected on any ObscuredInt to the shared handler.
         ObscuredInt.onCheatingDetected = EncryptPref.OnIntCheatingDetected;
 
-        // Read after the flag was cleared above, so this is true on every run, including the first
-        // one.
-        if (!NGUI_PanelManager.m_isFirstLogin)
+        // The flag as it was before it was cleared above, so the first arrival keeps the cover's
+        // state.
+        if (!firstLogin)
         {
             NGUI_GameState.m_gameState = NGUI_EGameState.Task;
         }

@@ -8,7 +8,7 @@ public class PrestigeItemConfig : MonoSingleton<PrestigeItemConfig>
 	private Hashtable prestigeItemConfigEN;
 
 	/// <summary>
-	/// Lazily created and left empty, so English lookups never find an entry.
+	/// The English texts, with the same scores as the Chinese table.
 	/// </summary>
 	public Hashtable m_prestigeItemConfigEN
 	{
@@ -17,6 +17,32 @@ public class PrestigeItemConfig : MonoSingleton<PrestigeItemConfig>
 			if(prestigeItemConfigEN == null)
 			{
 				prestigeItemConfigEN = new Hashtable();
+				prestigeItemConfigEN.Add(EPrestige.Complete10,new KeyValuePair<string,string>("Complete 10 levels.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Complete100,new KeyValuePair<string,string>("Complete 100 levels.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Complete20,new KeyValuePair<string,string>("Complete 20 levels.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Complete5,new KeyValuePair<string,string>("Complete 5 levels.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Complete50,new KeyValuePair<string,string>("Complete 50 levels.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.CompleteAll,new KeyValuePair<string,string>("Complete all levels.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Dig10,new KeyValuePair<string,string>("Dig 10 cubic metres of soil.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Dig20,new KeyValuePair<string,string>("Dig 20 cubic metres of soil.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Dig3,new KeyValuePair<string,string>("Dig 3 cubic metres of soil.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Dig5,new KeyValuePair<string,string>("Dig 5 cubic metres of soil.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Dig50,new KeyValuePair<string,string>("Dig 50 cubic metres of soil.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Dig500,new KeyValuePair<string,string>("Dig 500 cubic metres of soil.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Gold100000,new KeyValuePair<string,string>("Get 100000 gold.","+100"));
+				prestigeItemConfigEN.Add(EPrestige.Move100,new KeyValuePair<string,string>("Travel 100M.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Move1000,new KeyValuePair<string,string>("Travel 1000M.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Move2000,new KeyValuePair<string,string>("Travel 2000M.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Move500,new KeyValuePair<string,string>("Travel 500M.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Move5000,new KeyValuePair<string,string>("Travel 5000M.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Move50000,new KeyValuePair<string,string>("Travel 50000M.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Stars80,new KeyValuePair<string,string>("Get 80 stars.","+50"));
+				prestigeItemConfigEN.Add(EPrestige.Time10m,new KeyValuePair<string,string>("Play for 10 minutes.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Time1h,new KeyValuePair<string,string>("Play for 1 hour.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Time2h,new KeyValuePair<string,string>("Play for 2 hours.","+30"));
+				prestigeItemConfigEN.Add(EPrestige.Time30m,new KeyValuePair<string,string>("Play for 30 minutes.","+20"));
+				prestigeItemConfigEN.Add(EPrestige.Time50h,new KeyValuePair<string,string>("Play for 50 hours.","+100"));
+				prestigeItemConfigEN.Add(EPrestige.Time5h,new KeyValuePair<string,string>("Play for 5 hours.","+50"));
 			}
 			return prestigeItemConfigEN;
 		}
@@ -65,10 +91,11 @@ public class PrestigeItemConfig : MonoSingleton<PrestigeItemConfig>
 
 	public KeyValuePair<string,string> GetPrestigeItem(EPrestige type)
 	{
-		// Only the Chinese table is consulted; any other language, or a missing key, returns a
-		// pair of nulls.
+		// Each language reads its own table; a missing key returns a pair of nulls.
 		if(GameConfig.m_gameLanguage == GameLanguage.CN && m_prestigeItemConfigCN.ContainsKey(type))
 			return (KeyValuePair<string,string>)m_prestigeItemConfigCN[type];
+		if(GameConfig.m_gameLanguage == GameLanguage.EN && m_prestigeItemConfigEN.ContainsKey(type))
+			return (KeyValuePair<string,string>)m_prestigeItemConfigEN[type];
 		return new KeyValuePair<string,string>(null,null);
 	}
 

@@ -111,6 +111,17 @@ public class LevelTests : System.IDisposable
         Assert.Equal("level03", Application.loadedLevelName);
         Assert.False(On("Help/Mgr"));
         Assert.Equal("level3", Sprite("TaskBoard/Mgr/Background/Title"));
+        // In English the task reads in English.
+        Click("TaskBoard/Mgr/Background/OK");
+        GameConfig.m_gameLanguage = GameLanguage.EN;
+        GameScene.LoadLevel(1);
+        EngineHost.Run(6.2f);
+        Assert.Equal("Dig 0.5 cubic metres of soil anywhere.", Text("TaskBoard/Mgr/Background/TaskItem0/Content"));
+        // The last level is 15: 16 is no level.
+        GameScene.LoadLevel(16);
+        EngineHost.Run(0.2f);
+        Assert.Equal("level02", Application.loadedLevelName);
+        Assert.Equal(1, GameConfig.m_currentIndex);
     }
 
     // ---- 2. HUD ----
@@ -361,6 +372,12 @@ public class LevelTests : System.IDisposable
         Click("BuyPrompt/Mgr/Cancel");
         Assert.True(On("Collider/Mgr/Bg/Continue"));
         Assert.Equal(1f, Time.timeScale);
+        // A completed payment resumes the race; then a second crash.
+        MonoSingleton<GameUI_Collider>.instance.payComplete();
+        Assert.Equal(NGUI_EGameState.InGame, State);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.False(On("Collider/Mgr"));
+        TouchWater();
 
         MonoSingleton<GoldNum>.instance.SetGoldNum(800);
         Click("Collider/Mgr/Bg/Continue");
@@ -526,6 +543,14 @@ public class LevelTests : System.IDisposable
         Assert.Equal(1, Rate(par * StarConfig.m_starConfig[0, 1] + 1f));
         Assert.Equal(5, EncryptPref.GetInt("MiddleScene0", 0));
         Assert.Equal(5, MonoSingleton<GameStars>.instance.GetNormalSceneStars(0));
+
+        // A result that lifts the total from 78 past 80 earns the 80-star award.
+        GameStars stars = MonoSingleton<GameStars>.instance;
+        stars.m_middleSceneStars[0] = 0;
+        for (int i = 1; i < 16; i++) stars.m_middleSceneStars[i] = 5;
+        stars.m_miniSceneStars[0] = 3;
+        Assert.Equal(5, Rate(par * StarConfig.m_starConfig[0, 4] - 0.01f));
+        Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Stars80));
     }
 
     // Rates a finished run of that time; the stars the finish screen lights.
@@ -557,23 +582,23 @@ public class LevelTests : System.IDisposable
     }
 
     [Fact]
-    public void PrestigeTiersAreHalfOpen()
+    public void PrestigeTiersAreAwardedFromTheirThresholdsEvenWhenPassedAtOnce()
     {
         Play(0);
         GamePrestige prestige = MonoSingleton<GamePrestige>.instance;
-        // 90 -> 600 skips Move100 and lands in Move500's [500, 1000).
+        // 90 -> 600 passes Move100 and reaches Move500: both are awarded.
         prestige.UpdateData(new PrestigeData { m_category = PrestigeCategory.MoveDistance, m_distance = 90f });
         Assert.Equal(0, PrestigeScore.GetPrestigeScore());
         prestige.UpdateData(new PrestigeData { m_category = PrestigeCategory.MoveDistance, m_distance = 510f });
-        Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move100));
+        Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move100));
         Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move500));
-        // Exactly 50000 is in no tier; the top dig tier has no upper edge.
+        // Exactly 50000 reaches the top tier; digging 5000 at once earns Dig50 and Dig500.
         prestige.UpdateData(new PrestigeData { m_category = PrestigeCategory.MoveDistance, m_distance = 50000f - 600f });
-        Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move5000));
-        Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move50000));
+        Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move5000));
+        Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Move50000));
         prestige.UpdateData(new PrestigeData { m_category = PrestigeCategory.WaTuHowMuch, m_amount = 5000f });
         Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Dig500));
-        Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Dig50));
+        Assert.Equal(1, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Dig50));
         // Gold: exactly 100000 is short of the award (100001 earns it, in the job's test).
         MonoSingleton<GoldNum>.instance.SetGoldNum(100000);
         Assert.Equal(0, MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow((int)EPrestige.Gold100000));

@@ -94,6 +94,7 @@ public class MenuTests : System.IDisposable
         Assert.Equal(-320f, At(Btns + "Social").x);
         Assert.True(Clickable(Btns + "Start") && Clickable(Btns + "Garage"));
         Assert.False(On(Task));
+        Assert.Equal(NGUI_EGameState.Cover, NGUI_GameState.m_gameState);
         Assert.True(MonoSingleton<NGUI_Sound>.instance.m_audioSource.isPlaying);
 
         // A later return to MainScene (as from a level, Normal chosen): the level panel at once.
@@ -311,6 +312,17 @@ public class MenuTests : System.IDisposable
         Assert.False(On("UI Root/Prestige"));
         Assert.True(On(Modes + "0/Excavator"));
         Assert.Equal(NGUI_EGameState.Task, NGUI_GameState.m_gameState);
+
+        // In English the same list, in English.
+        GameConfig.m_gameLanguage = GameLanguage.EN;
+        OpenMainScene();
+        Click(Task + "/Mgr/Prestige");
+        Transform grid = GameObject.Find("UI Root/Prestige/Board/ScrollView/Grid").transform;
+        Assert.Equal(26, grid.childCount);
+        PrestigeItem top = null;
+        foreach (Transform cell in grid)
+            if (top == null || cell.localPosition.y > top.transform.parent.localPosition.y) top = cell.GetComponentInChildren<PrestigeItem>();
+        Assert.Equal("Complete 5 levels.", top.m_label.GetComponent<UILabel>().text);
     }
 
     // ---- 7. cover extras ----
