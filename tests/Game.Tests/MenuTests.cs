@@ -72,6 +72,16 @@ public class MenuTests : System.IDisposable
 
     static string Page() { return Sprite(Dots + "0") == "page-on" ? "0" : Sprite(Dots + "1") == "page-on" ? "1" : "none"; }
 
+    // The prestige board's rows, top first.
+    static List<PrestigeItem> PrestigeRows()
+    {
+        var rows = new List<PrestigeItem>();
+        foreach (Transform cell in GameObject.Find("UI Root/Prestige/Board/ScrollView/Grid").transform)
+            rows.Add(cell.GetComponentInChildren<PrestigeItem>());
+        rows.Sort((a, b) => b.transform.parent.localPosition.y.CompareTo(a.transform.parent.localPosition.y));
+        return rows;
+    }
+
     static Vector3 At(string path) { return GameObject.Find(path).transform.localPosition; }
 
     // ---- 1. cover ----
@@ -293,10 +303,7 @@ public class MenuTests : System.IDisposable
         Click(Task + "/Mgr/Prestige");
         Assert.False(On(Task) || On("UI Root/Cover"));
         Assert.Equal("250", Text("UI Root/Prestige/Board/Score"));
-        var rows = new List<PrestigeItem>();
-        foreach (Transform cell in GameObject.Find("UI Root/Prestige/Board/ScrollView/Grid").transform)
-            rows.Add(cell.GetComponentInChildren<PrestigeItem>());
-        rows.Sort((a, b) => b.transform.parent.localPosition.y.CompareTo(a.transform.parent.localPosition.y));
+        List<PrestigeItem> rows = PrestigeRows();
         Assert.Equal(26, rows.Count);
         for (int i = 0; i < rows.Count; i++)
         {
@@ -317,12 +324,9 @@ public class MenuTests : System.IDisposable
         GameConfig.m_gameLanguage = GameLanguage.EN;
         OpenMainScene();
         Click(Task + "/Mgr/Prestige");
-        Transform grid = GameObject.Find("UI Root/Prestige/Board/ScrollView/Grid").transform;
-        Assert.Equal(26, grid.childCount);
-        PrestigeItem top = null;
-        foreach (Transform cell in grid)
-            if (top == null || cell.localPosition.y > top.transform.parent.localPosition.y) top = cell.GetComponentInChildren<PrestigeItem>();
-        Assert.Equal("Complete 5 levels.", top.m_label.GetComponent<UILabel>().text);
+        rows = PrestigeRows();
+        Assert.Equal(26, rows.Count);
+        Assert.Equal("Complete 5 levels.", rows[0].m_label.GetComponent<UILabel>().text);
     }
 
     // ---- 7. cover extras ----
