@@ -21,7 +21,7 @@ public class AICarCollision : MonoBehaviour {
 		if(aiWayPoint) {
 			// Entering a waypoint trigger hands its target index, speed limit and wait time to the
 			// controller.
-			aiCarController.SetAIWayPintInfo(aiWayPoint);
+			aiCarController.SetAIWayPointInfo(aiWayPoint);
 		}
 	}
 }

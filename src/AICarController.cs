@@ -260,12 +260,12 @@ public class AICarController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sets the A II way pint info.
+	/// Sets the AI way point info.
 	/// </summary>
 	/// <param name='aiWayPoint'>
 	/// Ai way point.
 	/// </param>
-	public void SetAIWayPintInfo(AIWayPoint aiWayPoint) {
+	public void SetAIWayPointInfo(AIWayPoint aiWayPoint) {
 		// Targets the point after the trigger's; after the last point this equals Count and
 		// end-of-route handling follows.
 		currentWpNum = aiWayPoint.IntNumber + 1;
@@ -283,7 +283,7 @@ public class AICarController : MonoBehaviour {
 			if(aiCarSensors.HitL.distance < minWaitDistance) {
 				isWait = true;
 			}
-		}else if(aiCarSensors.RightHavae) {
+		}else if(aiCarSensors.RightHave) {
 			if(aiCarSensors.HitR.distance < minWaitDistance) {
 				isWait = true;
 			}

@@ -59,8 +59,8 @@ public class AICarSensors : MonoBehaviour {
 		}
 	}
 	//右传感器
-	private bool rightHavae;
-	public bool RightHavae{
+	private bool rightHave;
+	public bool RightHave{
 		get{
 			return isHavaSomeThing( sensor_Right.position, GetForward( sensor_Right ), out hitR , detectionDistanceTemp, DetectionLayer );
 		}

@@ -236,7 +236,7 @@ public class AIPersonController : MonoBehaviour {
 		}
 	}
 
-	public void SetAIWayPintInfo ( AIPersonWayPoint aiWayPoint ) {
+	public void SetAIWayPointInfo ( AIPersonWayPoint aiWayPoint ) {
 		// Aims for the waypoint after the one touched; at the last one this goes past the end and
 		// the pedestrian stops.
 		currentWpNum = aiWayPoint.IntNumber + 1;

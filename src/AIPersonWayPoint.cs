@@ -35,7 +35,7 @@ public class AIPersonWayPoint : MonoBehaviour {
 		if (collider.gameObject.layer == LayerMask.NameToLayer("AICar")) {
 			AIPersonController pController =  collider.gameObject.GetComponent<AIPersonController>();
 			if( pController ){
-				pController.SetAIWayPintInfo( this );
+				pController.SetAIWayPointInfo( this );
 			}
 		}
 	}
@@ -47,7 +47,7 @@ public class AIPersonWayPoint : MonoBehaviour {
 		if (collider.gameObject.layer == LayerMask.NameToLayer("AICar")) {
 			AIPersonController pController = collider.gameObject.GetComponent<AIPersonController>();
 			if( pController ){
-				pController.SetAIWayPintInfo( this );
+				pController.SetAIWayPointInfo( this );
 			}
 		}
 	}

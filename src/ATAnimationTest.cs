@@ -47,8 +47,8 @@ public class ATAnimationTest : MonoBehaviour {
 		
 		float v1 = atTransform_1.localScale.x;
 		float v2 = atTransform_2.localScale.x;
-		// Per-frame growth step; it hides the field of the same name.
-		float j = changeSpeed * Time.deltaTime;
+		// Per-frame growth step.
+		float step = changeSpeed * Time.deltaTime;
 		
 		//透明度
 		float alpha1 = trans_1_material.color.a;
@@ -65,8 +65,8 @@ public class ATAnimationTest : MonoBehaviour {
 		}
 		
 		
-		v1 += j;
-		v2 += j;
+		v1 += step;
+		v2 += step;
 		
 		// When a ring passes max it returns to min and becomes fully opaque.
 		if (v1 > transformScaleMax) {

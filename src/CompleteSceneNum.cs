@@ -13,15 +13,15 @@ public static class CompleteSceneNum
 	public static void SetCompleteScene(int index)
 	{
 		EncryptPref.SaveInt (m_sceneKey+index,1);
-		int a = 0;
+		int count = 0;
 		//当前数量加1
 		for (int i = 0; i < 16; ++i) {
             if (CompleteSceneNum.GetCompleteScene(i) == 1) {
-                ++a;
+                ++count;
             }
 		}
 
-        GameCenter.instance.reportScore(a, GameCenterScore.Level);
+        GameCenter.instance.reportScore(count, GameCenterScore.Level);
     }
 	
     public static int GetCompleteScene(int index)

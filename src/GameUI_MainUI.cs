@@ -42,7 +42,7 @@ public class GameUI_MainUI : MonoSingleton<GameUI_MainUI> {
         ShowMainUI();
         SetPausePos();
         SetTaskBtnPos();
-        SetIimePos();
+        SetTimePos();
         SetCameraSwitchPos();
         SetTaskPromptPos();
         SetHelpBtnPos();
@@ -190,7 +190,7 @@ public class GameUI_MainUI : MonoSingleton<GameUI_MainUI> {
         m_taskBtn.GetComponent<UIButton>().tweenTarget.GetComponent<UISprite>().MakePixelPerfect();
     }
 
-    public void SetIimePos() {
+    public void SetTimePos() {
         // Anchored 150 units in from the right board edge. Unlike the buttons, its own width is
         // not used.
         m_timeMgr.transform.localPosition = new Vector3((MonoSingleton<GameUI>.instance.m_backgroundWidth / 2) - 150, 350, 0);

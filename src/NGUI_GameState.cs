@@ -21,7 +21,7 @@ public static class NGUI_GameState
 		return true;
 	}
 
-	public static bool CanDragScreent()
+	public static bool CanDragScreen()
 	{
 		if(m_gameState == NGUI_EGameState.InGame)
 		{

@@ -148,7 +148,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
         SetWayItem();
         CreateTask();
         SetFirstPagePos();
-        GetPageWidth();
+        SetPageWidth();
         SetDriverLevel(PrestigeScore.GetPrestigeScore());
         SetDriverLevelPos();
         SetMgrWidth();
@@ -200,7 +200,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
     }
 
     //显示解锁关卡的提示框.
-    public void ShowLevelPromt()
+    public void ShowLevelPrompt()
     {
         m_levelPromptMgr.SetActive(true);
     }
@@ -285,7 +285,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
         // Snapshot taken once after the buttons are created. Later scrolling does not change it.
         m_firstPagePos = m_miniScrollTask.transform.localPosition;
     }
-    public void GetPageWidth()
+    public void SetPageWidth()
     {
         // A page is one grid cell wide, because each cell holds a whole page of eight buttons.
         m_pageWidth = m_middleUITaskGrid.GetComponent<UIGrid>().cellWidth;

@@ -110,19 +110,19 @@ public class PrestigeItemConfig : MonoSingleton<PrestigeItemConfig>
 	/// </summary>
 	public static int MyOwnSort(Transform x,Transform y)
 	{
-		PrestigeItem x1 = x.GetComponentInChildren<PrestigeItem> ();
-		PrestigeItem y1 = y.GetComponentInChildren<PrestigeItem> ();
-		int x2 = int.Parse(x1.m_score.GetComponent<UILabel>().text);
-		int y2 = int.Parse(y1.m_score.GetComponent<UILabel>().text);
-		if(MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(x1.m_index) > MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(y1.m_index))
+		PrestigeItem xItem = x.GetComponentInChildren<PrestigeItem> ();
+		PrestigeItem yItem = y.GetComponentInChildren<PrestigeItem> ();
+		int xScore = int.Parse(xItem.m_score.GetComponent<UILabel>().text);
+		int yScore = int.Parse(yItem.m_score.GetComponent<UILabel>().text);
+		if(MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(xItem.m_index) > MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(yItem.m_index))
 		{
 			return -1;
 		}
-		if(MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(x1.m_index) < MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(y1.m_index))
+		if(MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(xItem.m_index) < MonoSingleton<PrestigeIsShow>.instance.GetPrestigeIsShow(yItem.m_index))
 		{
 			return 1;
 		}
-		return x2-y2;
+		return xScore-yScore;
 	}
 
 	public void SortAll()

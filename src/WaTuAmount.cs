@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class WaTuAmount : MonoSingleton<WaTuAmount> {
 	public float m_amount;
-	public string m_moveDistanceKeyStr = "WaTuAmount";
+	public string m_amountKeyStr = "WaTuAmount";
 	
 	// Use this for initialization
 	void Start () {
@@ -13,7 +13,7 @@ public class WaTuAmount : MonoSingleton<WaTuAmount> {
 	{
 		base.Awake ();
 		DontDestroyOnLoad (this);
-		m_amount = EncryptPref.GetFloat(m_moveDistanceKeyStr,0f);
+		m_amount = EncryptPref.GetFloat(m_amountKeyStr,0f);
 	}
 
 	public float GetAmount ()
@@ -26,6 +26,6 @@ public class WaTuAmount : MonoSingleton<WaTuAmount> {
 	/// </summary>
 	public void SetAmount ()
 	{
-		EncryptPref.SaveFloat(m_moveDistanceKeyStr,m_amount);
+		EncryptPref.SaveFloat(m_amountKeyStr,m_amount);
 	}
 }
