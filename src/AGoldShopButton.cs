@@ -53,7 +53,7 @@ public class AGoldShopButton : MonoBehaviour
         NGUITools.SetSprite(_SpriteCurrency, "rmb");
         // Title and price sprite names are the numbers themselves, e.g. index 3 gives sprites
         // "22000" and "20".
-        NGUITools.SetSprite(_SpriteTitle, System.Convert.ToInt32(GoldPrice.m_GoldPrice[m_iIndex].nGold).ToString());
+        NGUITools.SetSprite(_SpriteTitle, GoldPrice.m_GoldPrice[m_iIndex].nGold.ToString());
         NGUITools.SetSprite(_SpritePrice, GoldPrice.m_GoldPrice[m_iIndex].nPrice.ToString());
     }
 

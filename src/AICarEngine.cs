@@ -95,7 +95,7 @@ public class AICarEngine : MonoBehaviour {
 			// the scaled model.
 			rigidbody.centerOfMass = new Vector3 (centerOfMass.localPosition.x * transform.localScale.x
 			                                     , centerOfMass.localPosition.y * transform.localScale.y
-			                                     , centerOfMass.localPosition.z * transform.localScale.z );;
+			                                     , centerOfMass.localPosition.z * transform.localScale.z );
 		}
 	}
 

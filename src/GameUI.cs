@@ -11,7 +11,7 @@ public class GameUI : UI_PanelSingleton<GameUI>
         base.Awake();
         // Objects tagged "Static" lose their Animation components before being combined, since a
         // statically batched mesh can no longer be moved by an animation.
-        GameObject[] ar = GameObject.FindGameObjectsWithTag("Static");;
+        GameObject[] ar = GameObject.FindGameObjectsWithTag("Static");
         for(int i =0;i<ar.Length;i++)
         {    
             Animation[] ans = ar[i].GetComponents<Animation>();

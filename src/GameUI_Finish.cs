@@ -293,11 +293,11 @@ public class GameUI_Finish : MonoSingleton<GameUI_Finish>
         {
             MonoSingleton<GamePrestige>.instance.CompletePrestige(PrestigeCategory.CompleteSceneAll, EPrestige.CompleteAll);
         }
-        GameCenter.instance.submitAchievement((float)num, 5f, EPrestige.Complete5);
-        GameCenter.instance.submitAchievement((float)num, 10f, EPrestige.Complete10);
-        GameCenter.instance.submitAchievement((float)num, 20f, EPrestige.Complete20);
-        GameCenter.instance.submitAchievement((float)num, 50f, EPrestige.Complete50);
-        GameCenter.instance.submitAchievement((float)num, 100f, EPrestige.Complete100);
+        GameCenter.instance.submitAchievement(num, 5f, EPrestige.Complete5);
+        GameCenter.instance.submitAchievement(num, 10f, EPrestige.Complete10);
+        GameCenter.instance.submitAchievement(num, 20f, EPrestige.Complete20);
+        GameCenter.instance.submitAchievement(num, 50f, EPrestige.Complete50);
+        GameCenter.instance.submitAchievement(num, 100f, EPrestige.Complete100);
     }
     public void HideFinish()
     {

@@ -22,7 +22,7 @@ public class GoldNum : MonoSingleton<GoldNum>
         if (m_goldNum > 100000) {
             MonoSingleton<GamePrestige>.instance.CompletePrestige(PrestigeCategory.Gold, EPrestige.Gold100000);
         } else {
-            GameCenter.instance.submitAchievement((float)m_goldNum, 100000f, EPrestige.Gold100000);
+            GameCenter.instance.submitAchievement(m_goldNum, 100000f, EPrestige.Gold100000);
         }
         GameCenter.instance.reportScore(m_goldNum, GameCenterScore.Coin);
 		// Saved after the UI refresh and reports, so a listener reading the prefs sees the old

@@ -60,7 +60,7 @@ public class NGUI_Garage : UI_PanelSingleton<NGUI_Garage>
     {
         // Each entry is taken as 180 units tall, e.g. index 2 scrolls to y = 360.
         float num = m_currentExcavator * 180;
-        UIScrollView uiScrollView = m_scrollView.GetComponent<UIScrollView>() as UIScrollView;
+        UIScrollView uiScrollView = m_scrollView.GetComponent<UIScrollView>();
         uiScrollView.MoveToPoint(new Vector3(0, num, 0));
     }
 

@@ -105,7 +105,7 @@ public class TaskButton : MonoBehaviour {
 		obj.name = "task" + index;
 
 		obj.transform.parent = parentTrans;
-		obj.transform.localScale = Vector3.one/1.0f;
+		obj.transform.localScale = Vector3.one;
 		
 		TaskButton task = obj.GetComponent<TaskButton>();
 		
@@ -153,7 +153,7 @@ public class TaskButton : MonoBehaviour {
 	}
 	
 	public void SetTaskTitle(string title) {
-		m_num.GetComponent<UILabel>().text = title.ToString();
+		m_num.GetComponent<UILabel>().text = title;
 	}
 	
 	public void SetStar(int num) {

@@ -21,7 +21,7 @@ public abstract class UI_PanelSingleton<T> : MonoSingleton<T> where T : MonoBeha
     public new void Start()
     {
         base.Start();
-        float ratio = (float)Screen.width / (float)Screen.height;
+        float ratio = (float)Screen.width / Screen.height;
         m_backgroundWidth = ratio * transform.root.GetComponent<UIRoot>().manualHeight;
         if (m_background != null)
         {
