@@ -55,7 +55,7 @@ public class AICarController : MonoBehaviour {
 		// The car must have a child named "CenterOfMass"; its local position becomes the
 		// rigidbody's centre of mass.
 		Vector3 centerOfTransformPos = gameObject.transform.FindChild("CenterOfMass").localPosition;
-		rigidbody.centerOfMass = new Vector3(centerOfTransformPos.x,centerOfTransformPos.y,centerOfTransformPos.z);
+		rigidbody.centerOfMass = centerOfTransformPos;
 		
 		if (!directionMode) {
 			directionMode = gameObject.transform.Find("Direction");

@@ -81,7 +81,6 @@ public class GameUI : UI_PanelSingleton<GameUI>
         //暂停背景音乐
         MonoSingleton<NGUI_Sound>.instance.PauseMusic();
 
-        SceneTime sceneTime= MonoSingleton<SceneTime>.instance;
         MonoSingleton<SceneTime>.instance.Reset();
 
         GamePrestige prestige = MonoSingleton<GamePrestige>.instance;

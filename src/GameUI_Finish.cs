@@ -248,9 +248,6 @@ public class GameUI_Finish : MonoSingleton<GameUI_Finish>
         {
             if (i < num)
             {
-                GameObject starUp = (GameObject)m_upStars[i];
-                GameObject star = (GameObject)m_downStars[i];
-
                 // The method name is built from the index, so the StarNTween methods must keep
                 // exactly these names for Invoke to find them.
                 string strInvoke = "Star"+i.ToString()+"Tween";
