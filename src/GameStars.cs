@@ -6,8 +6,7 @@ using UnityEngine;
 public class GameStars : MonoSingleton<GameStars>
 {
 	/// <summary>
-	/// Sized from GameConfig when the object is created; the sum methods below assume at least 16
-	/// entries.
+	/// Sized from GameConfig when the object is created.
 	/// </summary>
 	public int[] m_middleSceneStars = new int[GameConfig.m_middleSceneNum];
 	public int[] m_miniSceneStars = new int[GameConfig.m_miniSceneNum];
@@ -25,7 +24,7 @@ public class GameStars : MonoSingleton<GameStars>
 	public int GetNormalStars()
 	{
 		int num = 0;
-		for (int i = 0; i < 16; i++) {
+		for (int i = 0; i < GameConfig.m_middleSceneNum; i++) {
 			num +=m_middleSceneStars[i];
 		}
 		return num;
@@ -33,7 +32,7 @@ public class GameStars : MonoSingleton<GameStars>
 	public int GetMiniStars()
 	{
 		int num = 0;
-		for (int i = 0; i < 16; i++) {
+		for (int i = 0; i < GameConfig.m_miniSceneNum; i++) {
 			num +=m_miniSceneStars[i];
 		}
 		return num;
@@ -41,7 +40,7 @@ public class GameStars : MonoSingleton<GameStars>
 	public int GetHugeStars()
 	{
 		int num = 0;
-		for (int i = 0; i < 16; i++) {
+		for (int i = 0; i < GameConfig.m_hugeSceneNum; i++) {
 			num +=m_hugeSceneStars[i];
 		}
 		return num;

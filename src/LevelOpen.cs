@@ -2,7 +2,7 @@ using UnityEngine;
 public class LevelOpen: MonoSingleton<LevelOpen>
 {
 	public string m_levelOpenKeyStr = "Level";
-	public int[] m_isOpen = new int[16];
+	public int[] m_isOpen = new int[GameConfig.m_middleSceneNum];
 	void Start ()
 	{
 		base.Start ();

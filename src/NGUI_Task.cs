@@ -464,7 +464,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
         page1.transform.localScale = Vector3.one;
         // Builds 16 buttons as two pages of 4 columns by 2 rows. Indices 0-7 go on page0 and 8-15
         // on page1.
-        for (int i = 0; i < 16; ++i)
+        for (int i = 0; i < GameConfig.m_middleSceneNum; ++i)
         {
             TaskButton taskTmp = TaskButton.create(m_middleUITaskGrid.transform, m_middleTaskPrefab, i);
             if (i < 8)
@@ -500,7 +500,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
 
         page2.transform.localScale = Vector3.one;
         page3.transform.localScale = Vector3.one;
-        for (int i = 0; i < 16; ++i)
+        for (int i = 0; i < GameConfig.m_miniSceneNum; ++i)
         {
             TaskButton taskTmp = TaskButton.create(m_miniUITaskGrid.transform, m_miniTaskPrefab, i);
             if (i < 8)
@@ -530,7 +530,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
 
         page4.transform.localScale = Vector3.one;
         page5.transform.localScale = Vector3.one;
-        for (int i = 0; i < 16; ++i)
+        for (int i = 0; i < GameConfig.m_hugeSceneNum; ++i)
         {
             TaskButton taskTmp = TaskButton.create(m_hugeUITaskGrid.transform, m_hugeTaskPrefab, i);
             if (i < 8)

@@ -92,7 +92,7 @@ public class Way : MonoBehaviour
         {
             // All three modes make the same payment call; payComplete later unlocks the route for
             // whichever mode is current then.
-            if ((int)Mode.m_currentMode == 0)
+            if (Mode.m_currentMode == EMode.Normal)
             {
                 // Receives this card's gameObject, matching the payComplete method below.
                 MonoSingleton<Pay>.instance.PayForMoney(gameObject, string.Empty, "gas", string.Empty);
