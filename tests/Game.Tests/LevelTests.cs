@@ -4,7 +4,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// The level jobs (issue 6) on the built level scenes: loaded as the game loads them
+/// The level jobs on the built level scenes: loaded as the game loads them
 /// (GameScene.LoadLevel through LoadingScene), driven by clicks, frames and the messages the
 /// engine would send, checked on what the player sees and what is saved.
 /// </summary>

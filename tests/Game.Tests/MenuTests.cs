@@ -4,7 +4,7 @@ using Xunit;
 using static TestGame;
 
 /// <summary>
-/// The main-menu jobs (issue 5) on the built MainScene: driven by clicks and frames, checked on
+/// The main-menu jobs on the built MainScene: driven by clicks and frames, checked on
 /// what the player sees and what is saved. The sound and music toggles are in CoverTests.
 /// </summary>
 public class MenuTests : System.IDisposable

@@ -4,7 +4,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The level objects and test scenes (issue 7): the AI car, the pedestrian, the waypoint
+    /// The level objects and test scenes: the AI car, the pedestrian, the waypoint
     /// markers, the effect scripts, the test scenes and the payment callbacks, in the scenes of
     /// the start program; the engine's part (wheel rpm, velocity, triggers) is set as the engine
     /// would.
