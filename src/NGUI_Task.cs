@@ -200,7 +200,7 @@ public class NGUI_Task : UI_PanelSingleton<NGUI_Task>
     }
 
     //显示解锁关卡的提示框.
-    public void ShowLevelPrompt()
+    public void ShowLevelPromt()
     {
         m_levelPromptMgr.SetActive(true);
     }
