@@ -24,8 +24,8 @@ public class GameUI_BuyPrompt : MonoSingleton<GameUI_BuyPrompt>
     {
         UIEventListener.Get(m_buy).onClick = BuyClick;
         UIEventListener.Get(m_cancel).onClick = CancelClick;
-        float width0 = (float)Screen.width / Screen.height;
-        m_bg.GetComponent<UISprite>().width = (int)(width0 * transform.root.GetComponent<UIRoot>().manualHeight);
+        float ratio = (float)Screen.width / Screen.height;
+        m_bg.GetComponent<UISprite>().width = (int)(ratio * transform.root.GetComponent<UIRoot>().manualHeight);
     }
     public void BuyClick(GameObject obj)
     {
