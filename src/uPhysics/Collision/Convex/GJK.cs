@@ -81,9 +81,8 @@ namespace uPhysics.Collision.Convex
                 if (VoronoiSolver.Solve(simplex, ref direction))
                 {
                     float pen;
-                    var reync = MPR.Detect(shape1, shape2,
+                    return MPR.Detect(shape1, shape2,
                         out data.contactA, out data.contactB, out data.normal, out pen);
-                    return reync;
                 }
             }
             return false;
