@@ -133,10 +133,10 @@ namespace uPhysics.Dynamics.Constraints
 				// The mode with the larger enum value wins. Unity orders Average, Multiply,
 				// Minimum, Maximum, so Maximum beats everything. For elasticities 0.8 and 0.4,
 				// Average gives 0.6 and Multiply gives 0.32.
-				PhysicMaterialCombine combineMode = (PhysicMaterialCombine)Mathf.Max((int)aMat.frictionCombine, (int)bMat.frictionCombine);
+				PhysicMaterialCombine frictionMode = (PhysicMaterialCombine)Mathf.Max((int)aMat.frictionCombine, (int)bMat.frictionCombine);
 
-				PhysicMaterialCombine combineModeB = (PhysicMaterialCombine)Mathf.Max((int)aMat.elasticityCombine, (int)bMat.elasticityCombine);
-				switch (combineModeB) {
+				PhysicMaterialCombine elasticityMode = (PhysicMaterialCombine)Mathf.Max((int)aMat.elasticityCombine, (int)bMat.elasticityCombine);
+				switch (elasticityMode) {
 					case PhysicMaterialCombine.Average:
 						_restitution = (aMat.elasticity + bMat.elasticity) * 0.5f;
 						break;
@@ -151,7 +151,7 @@ namespace uPhysics.Dynamics.Constraints
 						break;
 				}
 				
-				switch (combineMode) {
+				switch (frictionMode) {
 					case PhysicMaterialCombine.Average:
 						_friction = (aMat.friction + bMat.friction) * 0.5f;
 						break;
