@@ -90,8 +90,8 @@ namespace uPhysics.Collision
             {
                 var pointOnSegment = Math.uPMath.ClosestPoint_PointSegment(hitPos, endc);
 
-                var tempdelta = (hitPos - pointOnSegment).normalized;
-                return new ContactData(tempdelta * -sphere.radius, pointOnSegment - capsule.center + tempdelta * capsule.radius, tempdelta);
+                var normal = (hitPos - pointOnSegment).normalized;
+                return new ContactData(normal * -sphere.radius, pointOnSegment - capsule.center + normal * capsule.radius, normal);
             }
 
             return null;
@@ -131,16 +131,16 @@ namespace uPhysics.Collision
 
             var rr = ra + rb;
 
-	        var position = sphereB.center;
+	        var centerB = sphereB.center;
 
-            var displacement = sphereA.center;
+            var centerA = sphereA.center;
 			
-			var displacementOffset = displacement - position;
+			var offset = centerA - centerB;
 			// Solves |offset + t*delta| = rr for the earlier root using the half-b form. Example:
 			// A at the origin, B at (5,0,0), both of radius 1, delta (10,0,0) give c = 21, b2 =
 			// -50, a2 = 100, and root t = 0.3, touching at x = 3.
-			var c = displacementOffset.sqrMagnitude - rr * rr;
-			var b2 = Vector3.Dot(delta, displacementOffset);
+			var c = offset.sqrMagnitude - rr * rr;
+			var b2 = Vector3.Dot(delta, offset);
 			var a2 = delta.sqrMagnitude;
 
 			// A negative discriminant gives NaN, so the test below fails and null is returned. A
@@ -150,9 +150,9 @@ namespace uPhysics.Collision
 
 			if (ts <= 1 && (ts >= 0 || c < 0))
 			{
-				displacement = displacement + delta*ts;
-                var tempdelta = (displacement - position).normalized;
-                return new ContactData(tempdelta * -ra, tempdelta * rb, tempdelta);
+				centerA = centerA + delta*ts;
+                var normal = (centerA - centerB).normalized;
+                return new ContactData(normal * -ra, normal * rb, normal);
 			}
 			
             return null;
