@@ -184,15 +184,15 @@ namespace uPhysics.Collision
 
         public static ContactData Overlap(CollisionShape a, CollisionShape b)
         {
-            ulong keySpare, keyRearrange;
-            GetKeyHash(a, b, out keySpare, out keyRearrange);
-            if (_narrowPhase.ContainsKey(keySpare))
-                return _narrowPhase[keySpare].Overlap(a, b);
+            ulong key, swappedKey;
+            GetKeyHash(a, b, out key, out swappedKey);
+            if (_narrowPhase.ContainsKey(key))
+                return _narrowPhase[key].Overlap(a, b);
 
             // The pair was registered in the other order. Arguments are swapped so the test gets
             // its expected types, and the result is turned back to a's point of view.
-            if (_narrowPhase.ContainsKey(keyRearrange))
-                return Swapped(_narrowPhase[keyRearrange].Overlap(b, a));
+            if (_narrowPhase.ContainsKey(swappedKey))
+                return Swapped(_narrowPhase[swappedKey].Overlap(b, a));
 
             // Pairs with no dedicated test fall back to the general convex test.
             return ConvexConvex.Overlap(a, b);
@@ -200,14 +200,14 @@ namespace uPhysics.Collision
 
         public static ContactData Sweep(CollisionShape a, CollisionShape b, Vector3 delta)
         {
-            ulong keySpare, keyRearrange;
-            GetKeyHash(a, b, out keySpare, out keyRearrange);
-            if (_narrowPhase.ContainsKey(keySpare))
-                return _narrowPhase[keySpare].Sweep(a, b, delta);
+            ulong key, swappedKey;
+            GetKeyHash(a, b, out key, out swappedKey);
+            if (_narrowPhase.ContainsKey(key))
+                return _narrowPhase[key].Sweep(a, b, delta);
 
             // Swapped, b moves by -delta relative to a.
-            if (_narrowPhase.ContainsKey(keyRearrange))
-                return Swapped(_narrowPhase[keyRearrange].Sweep(b, a, -delta));
+            if (_narrowPhase.ContainsKey(swappedKey))
+                return Swapped(_narrowPhase[swappedKey].Sweep(b, a, -delta));
 
             return ConvexConvex.Sweep(a, b, delta);
         }
