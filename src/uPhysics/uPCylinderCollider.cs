@@ -66,7 +66,7 @@ namespace uPhysics
 			get { return _shape; }
 		}
 		
-		public CylinderShape capsuleShape
+		public CylinderShape cylinderShape
 		{	
 			get { return _shape; }
 		}
