@@ -41,11 +41,11 @@ public class Movement : MonoBehaviour
 		_transform.position += _moveDirection * speed;
 	}
 	
-	public void OnTrigger(uPhysics.uPCollider arg1, uPhysics.TriggerEvent arg2)
+	public void OnTrigger(uPhysics.uPCollider other, uPhysics.TriggerEvent stage)
 	{
 	}
 	
-	public void OnCollision(uPhysics.Collision.CollisionResult r)
+	public void OnCollision(uPhysics.Collision.CollisionResult result)
 	{
 	}
 }
