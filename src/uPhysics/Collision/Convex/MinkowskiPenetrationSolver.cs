@@ -72,7 +72,7 @@ namespace uPhysics.Collision.Convex
         public static void GetCollisionData(CollisionShape a, CollisionShape b, ref CollisionData data)
         {
             var nSearchDirections = _searchDirections.Length;
-            var supportDirShapeA = 0f;
+            var projection = 0f;
             var minProj = float.MaxValue;
             // For each direction d, the projection of support(A, d) - support(B, -d) onto d is the
             // overlap depth along d. Example: unit spheres at the origin (A) and at (0,1.5,0) (B)
@@ -83,11 +83,11 @@ namespace uPhysics.Collision.Convex
                 var supportScr = a.SupportMapping(_searchDirections[i]) -  // global
                              b.SupportMapping(-_searchDirections[i]);
 
-                supportDirShapeA = supportScr.Dot(_searchDirections[i]); // global
+                projection = supportScr.Dot(_searchDirections[i]); // global
 
-                if (supportDirShapeA < minProj)
+                if (projection < minProj)
                 {
-                    minProj = supportDirShapeA;
+                    minProj = projection;
                     data.contactNormal = _searchDirections[i];
                 }
             }
@@ -102,7 +102,7 @@ namespace uPhysics.Collision.Convex
         {
             var nSearchDirections = _searchDirections.Length;
 
-            var supportDirShapeA = 0f;
+            var projection = 0f;
 
             var minProj = float.MaxValue;
 
@@ -111,11 +111,11 @@ namespace uPhysics.Collision.Convex
                 var supportScr = a.SupportMapping(_searchDirections[i]) -  // global
                                  b.SupportMapping(-_searchDirections[i]);
 
-                supportDirShapeA = supportScr.Dot( _searchDirections[i] ); // global
+                projection = supportScr.Dot( _searchDirections[i] ); // global
 
-                if (supportDirShapeA < minProj)
+                if (projection < minProj)
                 {
-                    minProj = supportDirShapeA;
+                    minProj = projection;
                     data.contactNormal = _searchDirections[i];
                 }
             }
